@@ -1,0 +1,36 @@
+using UnityEngine;
+
+/// <summary>
+/// Same as Conversation with the clip fixed to Conversation2. It has no timer, so it never
+/// completes by itself.
+/// </summary>
+public class Conversation2 : State {
+    Transform mLookAt;
+    int mAnimationState = Animator.StringToHash("Conversation2");
+
+    public override int AnimationState {
+        get {
+            return mAnimationState;
+        }
+        set {
+            mAnimationState = value;
+        }
+    }
+
+    public override void Start ()
+    {
+        base.Start ();
+        InstantiateHolder ();
+        // Requires a child transform; the first child is the facing point.
+        mLookAt = transform.GetChild(0);
+        CrowdAIInstance.Agent.transform.LookAt (mLookAt);
+    }
+    public override void OnCompleted ()
+    {
+        base.OnCompleted ();
+    }
+    public override void EventOccured (MissionManager.MissionEvent event_, CrowdAI crowdAI_, GameObject go_)
+    {
+        base.EventOccured (event_, crowdAI_, go_);
+    }
+}

@@ -1,0 +1,9 @@
+namespace NorraLio.Processes
+{
+    /// <summary>
+    /// Web process with no behaviour beyond WebProcess.
+    /// </summary>
+    public class HTTPRequestProcess : WebProcess
+    {
+    }
+}

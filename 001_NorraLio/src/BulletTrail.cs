@@ -44,7 +44,7 @@ public class BulletTrail : MonoBehaviour
 
     public void Fire(CrowdAI crowdAI_, GameObject target_)
     {
-        crowdAI_.ShowParticle(CrowdAI.Location.CrowdGun);
+        crowdAI_.ShowParticle(Location.CrowdGun);
 
         mCrowdAI = crowdAI_;
 

@@ -76,7 +76,7 @@ public class BulletTravel : MonoBehaviour
             if (Vector3.Distance(transform.position, mTargetDestinationPoint) < 0.1f)
             {
                 mUpdateBulletPosition = false;
-				FpsHandler.Instance.Hero.cbUmbrellaMenuEventReceiver(HeroScript.WeaponType.Melee);
+				FpsHandler.Instance.Hero.cbUmbrellaMenuEventReceiver(HeroScript.WeaponType.Melee, null);
                 OnBulletReached();
             }
         }

@@ -510,7 +510,7 @@ public class FpsHandler : MonoBehaviour
         }
 				else if(mHero.MissionManagerRef.GameOver)
 				{
-					mHero.cbUmbrellaMenuEventReceiver(HeroScript.WeaponType.Melee);
+					mHero.cbUmbrellaMenuEventReceiver(HeroScript.WeaponType.Melee, null);
 				}
     }
 

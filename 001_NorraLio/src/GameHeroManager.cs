@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using NorraLio.Processes;
-using NorraLio.Services;
 using NorraLio.GameStateMachine;
-using NorraLio.SceneManagementLib;
 
 /// <summary>
 /// Persistent singleton that creates, parks and lends out the selected hero model.

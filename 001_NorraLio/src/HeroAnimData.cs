@@ -6,6 +6,12 @@ using UnityEngine;
 /// </summary>
 public static class HeroAnimData
 {
+	public enum EnemyAttackType
+	{
+		Punch,
+		ButtStomp
+	}
+
 	//TRIGGER
 	public static readonly int TRIGGER_ENTRY 				= Animator.StringToHash ("FirstEntry");
 	public static readonly int TRIGGER_MOVEMENT 			= Animator.StringToHash ("Movement");

@@ -1,5 +1,3 @@
-using ServiceRequestActions;
-using Stores;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;

@@ -846,7 +846,7 @@ public class SoundManager : MonoBehaviour {
     };
 
     void CbMeleeStateChageEvent(HeroScript.MeleeState meleeState_) {
-        if (meleeState_ == HeroScript.MeleeState.Start) {
+        if (meleeState_ == HeroScript.MeleeState.START) {
         }
     }
 

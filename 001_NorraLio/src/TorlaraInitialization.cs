@@ -12,7 +12,7 @@ public class TorlaraInitialization : MonoBehaviour {
 
         // Any network other than torlara leaves the SDK uninitialized.
         switch (listItem) {
-            case AdNetworkServerAdapter.ADNetworkList.torlara:
+            case AdNetworkServerAdapter.ADNetworkList.Torlara:
                 this.InitPlack();
                 break;
         }

@@ -356,9 +356,9 @@ public class UICareerSelection : MonoBehaviour {
 			if (IAPAdapter.Instance.CheckInternet())
 			{
 				// The exit animation is skipped when Deals is already the current screen.
-				if (GameStateMachine.StateController.Instance.CurrentState != UIScreenState.Deals)
+				if (StateController.Instance.CurrentState != UIScreenState.Deals)
 				{
-					GameStateMachine.StateController.Instance.CurrentUIScreenRef.SetExitAnimation(UIScreenState.Deals);
+					StateController.Instance.CurrentUIScreenRef.SetExitAnimation(UIScreenState.Deals);
 				}
 				PopupManager.Instance.HidePopup ();
 			}
@@ -441,9 +441,9 @@ public class UICareerSelection : MonoBehaviour {
 			IAPAdapter.Instance.isDiamondSelected = true;
 			if (IAPAdapter.Instance.CheckInternet())
 			{
-				if (GameStateMachine.StateController.Instance.CurrentState != UIScreenState.Deals)
+				if (StateController.Instance.CurrentState != UIScreenState.Deals)
 				{
-					GameStateMachine.StateController.Instance.CurrentUIScreenRef.SetExitAnimation(UIScreenState.Deals);
+					StateController.Instance.CurrentUIScreenRef.SetExitAnimation(UIScreenState.Deals);
 				}
 				PopupManager.Instance.HidePopup ();
 			}

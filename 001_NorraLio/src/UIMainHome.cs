@@ -1,4 +1,3 @@
-using CyvoTro.Tween;
 using NorraLio;
 using NorraLio.GameStateMachine;
 using UnityEngine;
@@ -7,7 +6,6 @@ using CyvoTro.GooglePlayGameServices;
 using UnityEngine.UI;
 using GooglePlayGames;
 using NorraLio.Popup;
-using GooglePlayGames.BasicApi;
 
 /// <summary>
 /// class defining Start UI

@@ -250,7 +250,7 @@ public class UIMissionSelection : UIScreen {
         }
         
         else if (_MissionSelectionRequiredRef.CurrentRequiredResult ==
-            MissionSelectionRequired.MissionCondition.OPTIMAL)
+            MissionSelectionRequired.MissionCondition.NORMAL)
         {
             LoadGame();
         }

@@ -24,7 +24,7 @@ public class UIPause : MonoBehaviour
     // Use this for initialization
     void Start()
     {
-        CommonAnalyticAdapter.Instance.LogEventWithParams("GP SC Game Pause");
+        CommonAnalyticAdapter.Instance.LogEventWithParams("GP SC Game Pause", null);
     }
 
     void OnEnable()

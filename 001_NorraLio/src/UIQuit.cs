@@ -21,7 +21,7 @@ public class UIQuit : MonoBehaviour
     {
         // The event is logged before quitting because the app may close before anything after Quit
         // runs.
-        CommonAnalyticAdapter.Instance.LogEventWithParams("APP_QUIT");
+        CommonAnalyticAdapter.Instance.LogEventWithParams("APP_QUIT", null);
         Application.Quit();
     }
 

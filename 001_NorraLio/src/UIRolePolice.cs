@@ -67,7 +67,7 @@ public class UIRolePolice : UIScreen
 
     private void Start()
     {
-        CommonAnalyticAdapter.Instance.LogEventWithParams("CS SC Character Selection");
+        CommonAnalyticAdapter.Instance.LogEventWithParams("CS SC Character Selection", null);
 
         // In the new-character flow, the screen lists the sub-roles of the role that was just
         // unlocked.

@@ -47,7 +47,7 @@ public class UiMissionDetail : UIScreen {
 			// stays 0.
 			for(int i=0;i<ChapterDBManager.Instance.getNoOfMissionTypesinChapter(0);++i)
 			{
-				if(ChapterDBManager.Instance.getMissionNameInAMissionCategory(0, i) == ChapterDBManager.MissionType.NORMAL)
+				if(ChapterDBManager.Instance.getMissionNameInAMissionCategory(0, i) == ChapterDBManager.MissionType.AGENT)
 				{
 					normalMissionIndex = i;
 				}

@@ -5,7 +5,6 @@ using System.Collections.Generic;
 using DG.Tweening;
 using System;
 using System.Diagnostics.Contracts;
-using Stores;
 using System.Runtime.CompilerServices;
 using UnityEngine.EventSystems;
 

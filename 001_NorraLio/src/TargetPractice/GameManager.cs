@@ -1,6 +1,5 @@
 using DG.Tweening;
 using Torlara;
-using Stores;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;

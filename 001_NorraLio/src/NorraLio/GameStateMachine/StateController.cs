@@ -174,7 +174,7 @@ namespace NorraLio.GameStateMachine
                 }
                 else
                 {
-                    mSingleLoadProc = BundleManager.Instance.GetLoadSceneProcess(sceneInfoItem.BundleName, sceneInfoItem.SceneName);
+                    mSingleLoadProc = BundleManager.Instance.GetLoadSceneProcess(sceneInfoItem.BundleName, sceneInfoItem.SceneName, LoadSceneMode.Single);
                 }
 
                 mSingleLoadProc.AllowSceneActivation = true;

@@ -1,0 +1,39 @@
+// The start. Unity loads the StartUp scene and calls the scripts on it; this does that part and
+// no more: it creates the scene's objects through the engine stand-in with the game's own
+// classes, then runs frames until Application.Quit() or the frame count given on the command
+// line (default 300), printing the log.
+using System;
+using NorraLio.GameStateMachine;
+using NorraLio.Popup;
+using UnityEngine;
+using UnityStandIn;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+        Engine.Reset("StartUp");
+        BuildStartUpScene();
+        int ran = Engine.Run(frames, realTime: true);
+        Debug.Log("Ran " + ran + " frames" + (Engine.QuitRequested ? "; the game quit." : "."));
+        return 0;
+    }
+
+    /// <summary>The persistent objects of the StartUp scene, one object per manager.</summary>
+    public static void BuildStartUpScene()
+    {
+        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
+        new GameObject("InternetReachabilityVerifier", typeof(InternetReachabilityVerifier));
+        new GameObject("StateController", typeof(StateController));
+        Type[] managers =
+        {
+            typeof(SaveDBManager), typeof(CurrencyManager), typeof(XPManager), typeof(EnergyManager),
+            typeof(ChapterDBManager), typeof(CharDBManager), typeof(MissionDBManager), typeof(CharUpgradeManager),
+            typeof(GameHeroManager), typeof(SoundManager), typeof(PopupManager), typeof(CommonAnalyticAdapter),
+            typeof(UnityAnalyticAdapter), typeof(AchievementHandler), typeof(DailyBonusController),
+            typeof(AdNetworkServerAdapter), typeof(TorlaraInitialization), typeof(PokktAdapter),
+        };
+        foreach (Type manager in managers) new GameObject(manager.Name, manager);
+    }
+}

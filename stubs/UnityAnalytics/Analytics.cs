@@ -1,0 +1,27 @@
+// Stand-in for Unity Analytics (UnityEngine.Analytics): records the events it is sent.
+using System.Collections.Generic;
+
+namespace UnityEngine.Analytics
+{
+    public enum AnalyticsResult { Ok }
+
+    public static class Analytics
+    {
+        static readonly List<(string name, IDictionary<string, object> data)> sEvents = new List<(string, IDictionary<string, object>)>();
+
+        /// <summary>Every event and transaction sent, in order.</summary>
+        public static IList<(string name, IDictionary<string, object> data)> Events { get { return sEvents; } }
+
+        public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
+        {
+            sEvents.Add((customEventName, eventData));
+            return AnalyticsResult.Ok;
+        }
+
+        public static AnalyticsResult Transaction(string productId, decimal amount, string currency, string receiptPurchaseData, string signature)
+        {
+            sEvents.Add(("Transaction", new Dictionary<string, object> { { "productId", productId }, { "amount", amount }, { "currency", currency } }));
+            return AnalyticsResult.Ok;
+        }
+    }
+}

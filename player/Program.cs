@@ -1,7 +1,9 @@
 // The start. Unity loads the StartUp scene and calls the scripts on it; this does that part and
 // no more: it creates the scene's objects through the engine stand-in with the game's own
 // classes, then runs frames until Application.Quit() or the frame count given on the command
-// line (default 300), printing the log.
+// line (default 300), printing the log. The servers the game talks to don't exist here, so it
+// starts their stand-in on this machine and, unless UNITY_HOST_MAP is already set, points the
+// code's hosts at it.
 using System;
 using NorraLio.GameStateMachine;
 using NorraLio.Popup;
@@ -13,6 +15,9 @@ public static class Program
     public static int Main(string[] args)
     {
         int frames = args.Length > 0 ? int.Parse(args[0]) : 300;
+        using StandInServers.StandInServer server = new StandInServers.StandInServer();
+        if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_HOST_MAP")))
+            Environment.SetEnvironmentVariable("UNITY_HOST_MAP", server.HostMap("cdn.example", "ads.example"));
         Engine.Reset("StartUp");
         BuildStartUpScene();
         int ran = Engine.Run(frames, realTime: true);

@@ -55,6 +55,10 @@ namespace UnityEngine
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
         public static string version { get { return "1.0"; } }
         public static string bundleIdentifier { get { return "com.norralio.game"; } }
+        /// <summary>The machine's user-interface language.</summary>
+        public static SystemLanguage systemLanguage { get { return DeviceState.Language(); } }
+        /// <summary>The machine's network is taken as a local network unless UNITY_OFFLINE=1.</summary>
+        public static NetworkReachability internetReachability { get { return Environment.GetEnvironmentVariable("UNITY_OFFLINE") == "1" ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork; } }
 
         public static void Quit() { Engine.QuitRequested = true; }
 
@@ -140,6 +144,7 @@ namespace UnityEngine
         public static Vector3 mousePosition { get { return Vector3.zero; } }
         public static int touchCount { get { return 0; } }
         public static Touch[] touches { get { return new Touch[0]; } }
+        public static LocationService location { get; } = new LocationService();
         public static bool GetKeyDown(KeyCode key) { return false; }
         public static bool GetMouseButton(int button) { return false; }
         public static bool GetMouseButtonDown(int button) { return false; }
@@ -156,6 +161,10 @@ namespace UnityEngine
     {
         public static int systemMemorySize { get { return 2048; } }
         public static int graphicsMemorySize { get { return 512; } }
+        public static int processorCount { get { return Environment.ProcessorCount; } }
+        public static string operatingSystem { get { return System.Runtime.InteropServices.RuntimeInformation.OSDescription; } }
+        /// <summary>A hash of the machine's name: the same on every run on this machine.</summary>
+        public static string deviceUniqueIdentifier { get { return DeviceState.UniqueIdentifier(); } }
     }
 
     public static class QualitySettings

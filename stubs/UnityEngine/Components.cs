@@ -290,5 +290,8 @@ namespace UnityEngine.Audio
         readonly Dictionary<string, float> mValues = new Dictionary<string, float>();
 
         public bool SetFloat(string name, float value) { mValues[name] = value; return true; }
+
+        /// <summary>What the last SetFloat gave a parameter; only the tests read it.</summary>
+        internal bool GetFloat(string name, out float value) { return mValues.TryGetValue(name, out value); }
     }
 }

@@ -232,7 +232,7 @@ namespace UnityStandIn
         static void RunStarts()
         {
             foreach (MonoBehaviour mb in LiveBehaviours().ToArray())
-                if (!mb.mDestroyed && sStarted.Add(mb)) Call(mb, "Start");
+                if (!mb.mDestroyed && mb.isActiveAndEnabled && sStarted.Add(mb)) Call(mb, "Start");
         }
 
         internal static void ScheduleDestroy(Object obj, float delay) { sDestroyQueue.Add((obj, ScaledTime + delay)); }

@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using NorraLio.Popup;
+using UnityEngine;
+using UnityStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The popup stack: PopupManager showing copies of its popup prefabs and removing them.</summary>
+    public class PopupTests : Scene
+    {
+        [Fact]
+        public void ShowPopupStacksACopyOfTheNamedPrefabAndHidePopupRemovesIt()
+        {
+            SettingsTests.Sound();
+            Engine.Frame();
+            GenericPopup prefab = Engine.CreatePrefab("PfPopupQuit").AddComponent<GenericPopup>();
+            GameObject background = new GameObject("FakeBg");
+            background.transform.SetParent(prefab.transform);
+            prefab.FakeBgPanel = background;
+            PopupManager popups = Add<PopupManager>();
+            Set(popups, "popup", new Popup[] { prefab });
+            List<bool> shown = new List<bool>();
+            popups.PopupShowEvent += shown.Add;
+
+            Popup first = popups.ShowPopup("PfPopupQuit", result => { }, true);
+            Popup second = popups.ShowPopup("PfPopupQuit", result => { });
+            Assert.Null(popups.ShowPopup("PfMissing", result => { }));
+
+            Assert.NotSame(prefab, first);
+            Assert.Same(popups.transform, first.transform.parent);
+            Assert.True(first.CanDismmisFromOutSide && !second.CanDismmisFromOutSide);
+            Assert.False(first.FakeBgPanel.activeSelf);
+            Assert.True(second.FakeBgPanel.activeSelf);
+            Assert.Equal(new[] { true }, shown);
+
+            popups.HidePopup();
+            Engine.Frame();
+            Assert.True(second == null);
+            Assert.True(first.FakeBgPanel.activeSelf);
+            popups.HidePopup();
+            Engine.Frame();
+            Assert.True(first == null);
+            Assert.Equal(new[] { true, false }, shown);
+        }
+    }
+}

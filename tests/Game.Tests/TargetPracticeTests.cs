@@ -1,0 +1,88 @@
+using System.Linq;
+using System.Reflection;
+using TargetPractice;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>Target practice: GameManager scoring a round against its level data and ending it on the HUD.</summary>
+    public class TargetPracticeTests : Scene
+    {
+        /// <summary>The HUD as the range scene holds it, with its result screen and exit popup.</summary>
+        static TargetPracticeUI Hud()
+        {
+            TargetPracticeUI hud = Add<TargetPracticeUI>();
+            foreach (string text in new[] { "_TimerText", "_HeadShotText", "_BodyShotText", "_HeadShotGoalText", "_BodyShotGoalText" })
+                Set(hud, text, Add<Text>());
+            Set(hud, "_ShootButton", Add<Button>());
+            Set(hud, "_ConfirmPopup", new GameObject("ConfirmPopup"));
+            ResultScreen result = Add<ResultScreen>();
+            foreach (FieldInfo text in typeof(ResultScreen).GetFields(BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType == typeof(Text)))
+                Set(result, text.Name, Add<Text>());
+            foreach (string button in new[] { "_ButtonLeft", "_ButtonRight" })
+            {
+                Button b = Add<Button>();
+                b.gameObject.AddComponent<Text>();
+                Set(result, button, b.gameObject);
+            }
+            Set(result, "_ResultPanel", new GameObject("ResultPanel"));
+            Set(result, "_ResultScreenTapButton", Add<Button>());
+            Set(result, "_TargetPracticeUi", hud);
+            Set(hud, "_ResultScreen", result);
+            return hud;
+        }
+
+        /// <summary>The range: one level needing a head shot among two kills, 10 points a head and 5 a body, and the game manager over the level data, lanes and HUD.</summary>
+        static GameManager Range()
+        {
+            LevelDataContainer level = Add<LevelDataContainer>();
+            Set(level, "_HeadShotKill", 1);
+            Set(level, "_NormalKill", 2);
+            Set(level, "_LevelTime", 60f);
+            LevelData data = Add<LevelData>();
+            Set(data, "_LevelDataContainerList", new[] { level });
+            Set(data, "_HeadShotPoint", 10);
+            Set(data, "_BodyShotPoint", 5);
+            Set(data, "_WinStreakmultPlier", new[] { 1f, 1.5f });
+            GameObject go = new GameObject("GameManager");
+            go.SetActive(false);
+            GameManager game = go.AddComponent<GameManager>();
+            Set(game, "_LevelData", data);
+            Set(game, "_LocationManager", Add<LocationManager>());
+            Set(game, "_TargetPracticeUiRef", Hud());
+            go.SetActive(true);
+            return game;
+        }
+
+        [Fact]
+        public void HeadShotScoresBothPointsReachingTheGoalsWinsAndAnInnocentLoses()
+        {
+            SettingsTests.Sound();
+            Engine.Frame();
+            GameManager game = Range();
+
+            game.LoadLevel(0);
+            game.OnKill(true, GameManager.CutOutType.EnemyKnife);
+            Assert.Equal(15, game.CurrentPoints);
+            Assert.True(game.CurrentHeadShotCounter == 1 && game.CurrentBodyShotCounter == 1);
+            Assert.False(game.IsGameOver);
+
+            game.OnKill(false, GameManager.CutOutType.EnemyDesert);
+            Assert.True(game.IsGameOver);
+            Assert.Equal(1, game.CurrentWinStreak);
+            Assert.Equal(20, game.TotalPoints);
+            Assert.NotNull(Object.FindObjectOfType<ResultScreen>());
+
+            game.LoadLevel(0);
+            Assert.Null(Object.FindObjectOfType<ResultScreen>());
+            game.OnKill(false, GameManager.CutOutType.InnocentFeMale01);
+            Assert.True(game.IsGameOver);
+            Assert.Equal(1, game.LoseCount);
+            Assert.Equal(0, game.CurrentBodyShotCounter);
+            Assert.Equal(20, game.TotalPoints);
+        }
+    }
+}

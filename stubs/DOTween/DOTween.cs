@@ -1,11 +1,13 @@
 // Stand-in for DOTween (DG.Tweening): tweens run on the engine stand-in's frame loop through a
 // hidden runner object, interpolate from the values they find when they start to their end
 // values over their duration, and honour ease, loops (Restart, Yoyo), unscaled update, Kill,
-// IsPlaying, Sequence.Append and OnComplete.
+// IsPlaying, Sequence.Append (each tween in a sequence keeps its own ease) and OnComplete. As in
+// DOTween's safe mode, a tween whose target was destroyed is killed quietly.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
+using Object = UnityEngine.Object;
 
 namespace DG.Tweening
 {
@@ -23,6 +25,7 @@ namespace DG.Tweening
         internal LoopType mLoopType;
         internal bool mUnscaled;
         internal TweenCallback mOnComplete;
+        internal Object mTarget;
         internal bool mAlive = true;
         internal bool mInSequence;
         internal bool mStarted;
@@ -40,6 +43,7 @@ namespace DG.Tweening
         internal void Advance(float dt)
         {
             if (!mAlive) return;
+            if (TargetGone) { mAlive = false; return; }
             if (!mStarted) { mStarted = true; Begin(); }
             mElapsed += dt;
             while (mDuration <= 0f || mElapsed >= mDuration)
@@ -59,6 +63,8 @@ namespace DG.Tweening
             Apply(Eased(mEase, t));
         }
 
+        internal bool TargetGone { get { return !ReferenceEquals(mTarget, null) && mTarget == null; } }
+
         float EndPosition(int loop) { return mLoopType == LoopType.Yoyo && loop % 2 == 1 ? 0f : 1f; }
 
         internal void Complete()
@@ -67,7 +73,7 @@ namespace DG.Tweening
             if (mOnComplete != null) mOnComplete();
         }
 
-        static float Eased(Ease ease, float t)
+        internal static float Eased(Ease ease, float t)
         {
             switch (ease)
             {
@@ -92,8 +98,9 @@ namespace DG.Tweening
         readonly Action mBegin;
         readonly Action<float> mApply;
 
-        internal Tweener(float duration, Action begin, Action<float> apply)
+        internal Tweener(Object target, float duration, Action begin, Action<float> apply)
         {
+            mTarget = target;
             mDuration = duration;
             mBegin = begin;
             mApply = apply;
@@ -122,9 +129,10 @@ namespace DG.Tweening
             foreach (Tween child in mChildren)
             {
                 if (at < 0f) break;
+                if (child.TargetGone) { at -= child.mDuration; continue; }
                 if (!child.mStarted) { child.mStarted = true; child.Begin(); }
                 float local = child.mDuration <= 0f ? 1f : Math.Min(at / child.mDuration, 1f);
-                child.Apply(local);
+                child.Apply(Eased(child.mEase, local));
                 at -= child.mDuration;
             }
         }
@@ -184,10 +192,10 @@ namespace DG.Tweening
 
     public static class ShortcutExtensions
     {
-        static Tweener To<V>(float duration, Func<V> get, Action<V> set, V end, Func<V, V, float, V> lerp)
+        static Tweener To<V>(Object target, float duration, Func<V> get, Action<V> set, V end, Func<V, V, float, V> lerp)
         {
             V start = default(V);
-            return new Tweener(duration, () => start = get(), p => set(lerp(start, end, p)));
+            return new Tweener(target, duration, () => start = get(), p => set(lerp(start, end, p)));
         }
 
         static Vector3 Lerp3(Vector3 a, Vector3 b, float p) { return a + (b - a) * p; }
@@ -196,22 +204,22 @@ namespace DG.Tweening
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(duration, () => target.position, v => target.position = v, endValue, Lerp3);
+            return To(target, duration, () => target.position, v => target.position = v, endValue, Lerp3);
         }
 
         public static Tweener DOLocalMove(this Transform target, Vector3 endValue, float duration)
         {
-            return To(duration, () => target.localPosition, v => target.localPosition = v, endValue, Lerp3);
+            return To(target, duration, () => target.localPosition, v => target.localPosition = v, endValue, Lerp3);
         }
 
         public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
         {
-            return To(duration, () => target.rotation, v => target.rotation = v, Quaternion.Euler(endValue), Quaternion.Lerp);
+            return To(target, duration, () => target.rotation, v => target.rotation = v, Quaternion.Euler(endValue), Quaternion.Lerp);
         }
 
         public static Tweener DOScale(this Transform target, Vector3 endValue, float duration)
         {
-            return To(duration, () => target.localScale, v => target.localScale = v, endValue, Lerp3);
+            return To(target, duration, () => target.localScale, v => target.localScale = v, endValue, Lerp3);
         }
 
         public static Tweener DOScale(this Transform target, float endValue, float duration)
@@ -221,22 +229,22 @@ namespace DG.Tweening
 
         public static Tweener DOAnchorPos(this RectTransform target, Vector2 endValue, float duration)
         {
-            return To(duration, () => target.anchoredPosition, v => target.anchoredPosition = v, endValue, Lerp2);
+            return To(target, duration, () => target.anchoredPosition, v => target.anchoredPosition = v, endValue, Lerp2);
         }
 
         public static Tweener DOSizeDelta(this RectTransform target, Vector2 endValue, float duration)
         {
-            return To(duration, () => target.sizeDelta, v => target.sizeDelta = v, endValue, Lerp2);
+            return To(target, duration, () => target.sizeDelta, v => target.sizeDelta = v, endValue, Lerp2);
         }
 
         public static Tweener DOFade(this Graphic target, float endValue, float duration)
         {
-            return To(duration, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, Lerp1);
+            return To(target, duration, () => target.color.a, a => { Color c = target.color; c.a = a; target.color = c; }, endValue, Lerp1);
         }
 
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
         {
-            return To(duration, () => target.mColor.a, a => target.mColor.a = a, endValue, Lerp1);
+            return To(target, duration, () => target.mColor.a, a => target.mColor.a = a, endValue, Lerp1);
         }
     }
 }

@@ -1,8 +1,9 @@
-// Stand-in for the 9Game payment SDK (SDKUnityCore, SDKUnityProtocolKeys): a billing service.
-// It keeps what the game hands it and answers unpaid: no payment succeeds here unless a test's
-// own call to Succeed says so.
-using System;
+// Stand-in for the 9Game payment SDK (SDKUnityCore, SDKUnityProtocolKeys): a billing service,
+// plain. It keeps each pay request the game hands it, where a test can read it, and answers
+// unpaid: no payment goes through here and no result is ever sent back. A fresh engine is a fresh
+// run of the game.
 using System.Collections.Generic;
+using UnityStandIn;
 
 public static class SDKUnityProtocolKeys
 {
@@ -15,25 +16,20 @@ public static class SDKUnityCore
 {
     static readonly List<string> sPayRequests = new List<string>();
 
-    /// <summary>The JSON of each pay call, in order.</summary>
-    public static IList<string> PayRequests { get { return sPayRequests; } }
+    static SDKUnityCore()
+    {
+        Engine.Resetting += () => { sPayRequests.Clear(); Started = false; };
+    }
+
+    /// <summary>The JSON of each pay call, in order; each stays unpaid.</summary>
+    internal static IList<string> PayRequests { get { return sPayRequests; } }
 
     /// <summary>Whether the SDK was started and not yet closed.</summary>
-    public static bool Initialized { get; private set; }
+    internal static bool Started { get; private set; }
 
-    /// <summary>Raised with the pay JSON when a payment went through; only Succeed raises it.</summary>
-    public static event Action<string> OnPaid;
+    public static void init(string param) { Started = true; }
 
-    public static void init(string param) { Initialized = true; }
+    public static void exitSDK() { Started = false; }
 
-    public static void exitSDK() { Initialized = false; }
-
-    /// <summary>Records the request; the payment stays unpaid.</summary>
     public static void pay(string json) { sPayRequests.Add(json); }
-
-    /// <summary>For a test only: reports the last request as paid.</summary>
-    public static void Succeed()
-    {
-        if (sPayRequests.Count > 0 && OnPaid != null) OnPaid(sPayRequests[sPayRequests.Count - 1]);
-    }
 }

@@ -1,8 +1,10 @@
-// Stand-in for the Pokkt ad SDK: a plain ad service. Init reports ready, an ad for a screen is
-// available once it has been cached, and showing an available ad raises displayed, completed,
-// gratified and then closed, in that order. No video is played.
+// Stand-in for the Pokkt ad SDK: a plain ad service. The SDK answers the game on the next frame,
+// as the device's messages arrive in Unity. Init reports ready when the config names an
+// application; CacheAd makes one ad available (any screen may show it); showing it uses it up and
+// raises displayed, completed, gratified (rewarded ads only) and closed, in that order. No video
+// is played. A fresh engine is a fresh run of the game: nothing initialised, cached or listened to.
 using System;
-using System.Collections.Generic;
+using UnityStandIn;
 
 namespace Pokkt
 {
@@ -44,44 +46,66 @@ namespace Pokkt
         internal void Availability(AdConfig c, bool available) { AdAvailabilityEvent?.Invoke(c, available); }
         internal void Cached(AdConfig c) { AdCachingCompletedEvent?.Invoke(c, 0f); }
         internal void CachingFailed(AdConfig c, string message) { AdCachingFailedEvent?.Invoke(c, message); }
-
-        internal void Shown(AdConfig c)
-        {
-            AdDisplayedEvent?.Invoke(c);
-            AdCompletedEvent?.Invoke(c);
-            if (c.IsRewarded) AdGratifiedEvent?.Invoke(c, 1f);
-            AdClosedEvent?.Invoke(c, false);
-        }
+        internal void Displayed(AdConfig c) { AdDisplayedEvent?.Invoke(c); }
+        internal void Completed(AdConfig c) { AdCompletedEvent?.Invoke(c); }
+        internal void Gratified(AdConfig c) { AdGratifiedEvent?.Invoke(c, 1f); }
+        internal void Closed(AdConfig c) { AdClosedEvent?.Invoke(c, false); }
     }
 
     public static class PokktManager
     {
-        static readonly HashSet<string> sCached = new HashSet<string>();
         static bool sInitialised;
+        static bool sAdCached;
+
+        static PokktManager()
+        {
+            Engine.Resetting += () =>
+            {
+                sInitialised = sAdCached = false;
+                Dispatcher = new PokktEventDispatcher();
+            };
+        }
 
         public static PokktEventDispatcher Dispatcher { get; private set; } = new PokktEventDispatcher();
 
         public static void InitPokkt(PokktConfig config)
         {
-            sInitialised = config != null && !string.IsNullOrEmpty(config.ApplicationId);
-            Dispatcher.Initialised(sInitialised);
+            bool ready = config != null && !string.IsNullOrEmpty(config.ApplicationId);
+            Engine.Answer(() =>
+            {
+                sInitialised = ready;
+                Dispatcher.Initialised(ready);
+            });
         }
 
         public static void CacheAd(AdConfig adConfig)
         {
-            if (!sInitialised) { Dispatcher.CachingFailed(adConfig, "Pokkt is not initialised"); return; }
-            sCached.Add(adConfig.ScreenName);
-            Dispatcher.Cached(adConfig);
+            Engine.Answer(() =>
+            {
+                if (!sInitialised)
+                {
+                    Dispatcher.CachingFailed(adConfig, "Pokkt is not initialised");
+                    return;
+                }
+                sAdCached = true;
+                Dispatcher.Cached(adConfig);
+            });
         }
 
         public static void CheckAdAvailability(AdConfig adConfig)
         {
-            Dispatcher.Availability(adConfig, sCached.Contains(adConfig.ScreenName));
+            Engine.Answer(() => Dispatcher.Availability(adConfig, sAdCached));
         }
 
+        /// <summary>Plays the cached ad; without one nothing is shown and nothing is raised.</summary>
         public static void ShowAd(AdConfig adConfig)
         {
-            if (sCached.Contains(adConfig.ScreenName)) Dispatcher.Shown(adConfig);
+            if (!sAdCached) return;
+            sAdCached = false;
+            Engine.Answer(() => Dispatcher.Displayed(adConfig));
+            Engine.Answer(() => Dispatcher.Completed(adConfig));
+            if (adConfig.IsRewarded) Engine.Answer(() => Dispatcher.Gratified(adConfig));
+            Engine.Answer(() => Dispatcher.Closed(adConfig));
         }
 
         public static void ExportLog() { }

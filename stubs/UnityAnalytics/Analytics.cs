@@ -1,5 +1,7 @@
-// Stand-in for Unity Analytics (UnityEngine.Analytics): records the events it is sent.
+// Stand-in for Unity Analytics (UnityEngine.Analytics): records the events it is sent, for the
+// current run of the game (a fresh engine starts with none).
 using System.Collections.Generic;
+using UnityStandIn;
 
 namespace UnityEngine.Analytics
 {
@@ -8,6 +10,8 @@ namespace UnityEngine.Analytics
     public static class Analytics
     {
         static readonly List<(string name, IDictionary<string, object> data)> sEvents = new List<(string, IDictionary<string, object>)>();
+
+        static Analytics() { Engine.Resetting += () => sEvents.Clear(); }
 
         /// <summary>Every event and transaction sent, in order.</summary>
         public static IList<(string name, IDictionary<string, object> data)> Events { get { return sEvents; } }

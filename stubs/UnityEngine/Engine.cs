@@ -79,7 +79,11 @@ namespace UnityStandIn
             Time.timeScale = 1f;
             PlayerPrefs.Reload();
             SceneManager.Reset(firstScene);
+            Resetting?.Invoke();
         }
+
+        /// <summary>Raised by Reset: the outside services' stand-ins drop what they kept for the last run of the game.</summary>
+        internal static event Action Resetting;
 
         /// <summary>A prefab as an inspector field would hold it: in no scene, never awoken, copied by Instantiate.</summary>
         public static GameObject CreatePrefab(string name) { return GameObject.Prefab(name); }
@@ -148,6 +152,12 @@ namespace UnityStandIn
         }
 
         internal static void OnNextFrame(Action task) { lock (sFrameTasks) sFrameTasks.Add(task); }
+
+        /// <summary>Hands an outside service's answer to the game at the start of the next frame; what the game's handler throws is reported as a script's would be.</summary>
+        internal static void Answer(Action answer)
+        {
+            OnNextFrame(() => { try { answer(); } catch (Exception e) { Report(e); } });
+        }
 
         static Action[] TakeFrameTasks()
         {

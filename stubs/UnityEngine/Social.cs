@@ -1,9 +1,12 @@
 // Stand-in for the Unity engine's Social API (UnityEngine.Social, UnityEngine.SocialPlatforms):
-// a sign-in service, plain. The local player's sign-in succeeds; reported scores and
-// achievement progress are kept in memory where a test can read them.
+// a sign-in service, plain. The local player's sign-in succeeds; reported scores (with the player
+// who reported them) and achievement progress are kept in memory where a test can read them. The
+// service answers on the next frame, as the real ones answer later; a fresh engine is a fresh run
+// of the game, with the default platform and no one signed in.
 using System;
 using System.Collections.Generic;
 using UnityEngine.SocialPlatforms;
+using UnityStandIn;
 
 namespace UnityEngine.SocialPlatforms
 {
@@ -25,23 +28,29 @@ namespace UnityEngine.SocialPlatforms
     /// <summary>The device's own platform: one local player, everything kept in memory.</summary>
     public class Local : ISocialPlatform
     {
+        /// <summary>The id of the device's one player.</summary>
+        internal const string LocalPlayerId = "local-player";
+
         class LocalUser : ILocalUser
         {
             public bool authenticated { get; set; }
             public void Authenticate(Action<bool> callback)
             {
-                authenticated = true;
-                callback?.Invoke(true);
+                Engine.Answer(() =>
+                {
+                    authenticated = true;
+                    callback?.Invoke(true);
+                });
             }
         }
 
         readonly LocalUser mUser = new LocalUser();
 
         /// <summary>Progress reported per achievement id.</summary>
-        public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
+        internal readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 
-        /// <summary>Every score reported, per leaderboard id, in order.</summary>
-        public readonly Dictionary<string, List<long>> Scores = new Dictionary<string, List<long>>();
+        /// <summary>Every score reported, in order, with its leaderboard and the signed-in player.</summary>
+        internal readonly List<(string board, string player, long score)> Scores = new List<(string, string, long)>();
 
         public ILocalUser localUser { get { return mUser; } }
 
@@ -51,18 +60,14 @@ namespace UnityEngine.SocialPlatforms
         {
             bool ok = mUser.authenticated;
             if (ok) Achievements[achievementID] = progress;
-            callback?.Invoke(ok);
+            Engine.Answer(() => callback?.Invoke(ok));
         }
 
         public void ReportScore(long score, string board, Action<bool> callback)
         {
             bool ok = mUser.authenticated;
-            if (ok)
-            {
-                if (!Scores.TryGetValue(board, out List<long> list)) Scores[board] = list = new List<long>();
-                list.Add(score);
-            }
-            callback?.Invoke(ok);
+            if (ok) Scores.Add((board, LocalPlayerId, score));
+            Engine.Answer(() => callback?.Invoke(ok));
         }
 
         public void ShowAchievementsUI() { }
@@ -75,6 +80,8 @@ namespace UnityEngine
     public static class Social
     {
         static ISocialPlatform sActive;
+
+        static Social() { Engine.Resetting += () => sActive = null; }
 
         public static ISocialPlatform Active
         {

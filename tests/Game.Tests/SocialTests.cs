@@ -11,7 +11,7 @@ namespace Game.Tests
     /// <summary>Sign-in, leaderboard, achievements and the Facebook share over the sign-in stand-ins.</summary>
     public class SocialTests : Scene
     {
-        /// <summary>Play Games as the StartUp scene starts it, and a player's sign-in through the game.</summary>
+        /// <summary>Play Games as the StartUp scene starts it.</summary>
         static PlayGamesPlatform StartPlayGames()
         {
             Add<GPGSAdapter>();
@@ -20,6 +20,7 @@ namespace Game.Tests
             return (PlayGamesPlatform)Social.Active;
         }
 
+        /// <summary>The player signs in through the game; the service answers on the next frame.</summary>
         static void SignIn()
         {
             GameSocialAdapter.Instance.Login(false, false);

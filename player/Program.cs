@@ -38,6 +38,8 @@ public static class Program
             typeof(GameHeroManager), typeof(SoundManager), typeof(PopupManager), typeof(CommonAnalyticAdapter),
             typeof(UnityAnalyticAdapter), typeof(AchievementHandler), typeof(DailyBonusController),
             typeof(AdNetworkServerAdapter), typeof(TorlaraInitialization), typeof(PokktAdapter),
+            typeof(TimerManager), typeof(InterruptHandler), typeof(IAPAdapter), typeof(CommonIAPAdapter),
+            typeof(HeyZapAdapter), typeof(FlurryAdapter),
         };
         foreach (Type manager in managers) new GameObject(manager.Name, manager);
     }

@@ -36,9 +36,8 @@ namespace UnityEngine.Purchasing
 
     public class ProductDefinition
     {
-        public ProductDefinition(string id, ProductType type) { this.id = id; this.type = type; }
+        public ProductDefinition(string id, ProductType type) { this.id = id; }
         public string id { get; private set; }
-        public ProductType type { get; private set; }
     }
 
     public class ProductMetadata
@@ -73,8 +72,6 @@ namespace UnityEngine.Purchasing
         readonly Product[] mProducts;
 
         internal ProductCollection(IEnumerable<Product> products) { mProducts = products.ToArray(); }
-
-        public Product[] all { get { return mProducts; } }
 
         public Product WithID(string id) { return mProducts.FirstOrDefault(p => p.definition.id == id); }
     }

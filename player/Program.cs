@@ -19,7 +19,7 @@ public static class Program
         if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("UNITY_HOST_MAP")))
             Environment.SetEnvironmentVariable("UNITY_HOST_MAP", server.HostMap("cdn.example", "ads.example"));
         Engine.Reset("StartUp");
-        BuildStartUpScene();
+        Engine.LoadObjects(BuildStartUpScene);
         int ran = Engine.Run(frames, realTime: true);
         Debug.Log("Ran " + ran + " frames" + (Engine.QuitRequested ? "; the game quit." : "."));
         return 0;

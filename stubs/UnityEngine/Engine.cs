@@ -93,7 +93,19 @@ namespace UnityStandIn
 
         internal static void BuildScene(string sceneName)
         {
-            if (sSceneContents.TryGetValue(sceneName, out Action build)) build();
+            if (sSceneContents.TryGetValue(sceneName, out Action build)) LoadObjects(build);
+        }
+
+        /// <summary>
+        /// Creates a scene's objects as a scene load does: every object exists before any of them
+        /// wakes, then each gets Awake and OnEnable.
+        /// </summary>
+        public static void LoadObjects(Action build)
+        {
+            int before = sObjects.Count;
+            using (Quiet()) build();
+            foreach (GameObject go in sObjects.Skip(before).ToArray())
+                if (go.transform.parent == null) Awaken(go);
         }
 
         /// <summary>Runs frames until Application.Quit or the frame limit; with realTime each frame waits out its length.</summary>

@@ -84,6 +84,12 @@ namespace UnityStandIn
         /// <summary>A prefab as an inspector field would hold it: in no scene, never awoken, copied by Instantiate.</summary>
         public static GameObject CreatePrefab(string name) { return GameObject.Prefab(name); }
 
+        /// <summary>Fills serialized (inspector) fields from JSON as a scene or prefab file holds them (form in Serialization.cs).</summary>
+        public static void SetFields(Object target, string json)
+        {
+            using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(json)) Serialized.Fill(target, doc.RootElement);
+        }
+
         /// <summary>What a scene holds: run when SceneManager loads that scene.</summary>
         public static void SetSceneContents(string sceneName, Action build) { sSceneContents[sceneName] = build; }
 

@@ -3,6 +3,8 @@
 // A bundle file here is JSON text naming its assets and scenes; the manifest bundle also lists
 // every bundle with its hash and direct dependencies:
 //   {"assets":["a.prefab"],"scenes":["Assets/X.unity"],"bundles":{"b":{"hash":"..","dependencies":["c"]}}}
+// An asset may also carry the components of its prefab and their values, in the form
+// Serialization.cs reads: {"name":"a.prefab","components":{"SomeDBInfo":{"field":value}}}.
 // The setting UNITY_HOST_MAP ("host=127.0.0.1:port;other=127.0.0.1:port") points hosts the code
 // names at this machine.
 using System;
@@ -175,7 +177,7 @@ namespace UnityEngine
 
     public class AssetBundle : Object
     {
-        string[] mAssets = new string[0];
+        JsonElement[] mAssets = new JsonElement[0];
         string[] mScenes = new string[0];
         AssetBundleManifest mManifest;
 
@@ -188,7 +190,7 @@ namespace UnityEngine
                 {
                     JsonElement root = doc.RootElement;
                     AssetBundle bundle = new AssetBundle();
-                    if (root.TryGetProperty("assets", out JsonElement assets)) bundle.mAssets = assets.EnumerateArray().Select(a => a.GetString()).ToArray();
+                    if (root.TryGetProperty("assets", out JsonElement assets)) bundle.mAssets = assets.EnumerateArray().Select(a => a.Clone()).ToArray();
                     if (root.TryGetProperty("scenes", out JsonElement scenes)) bundle.mScenes = scenes.EnumerateArray().Select(a => a.GetString()).ToArray();
                     if (root.TryGetProperty("bundles", out JsonElement bundles))
                     {
@@ -209,18 +211,24 @@ namespace UnityEngine
             }
         }
 
-        public string[] GetAllAssetNames() { return mAssets.ToArray(); }
+        public string[] GetAllAssetNames() { return mAssets.Select(Serialized.NameOf).ToArray(); }
         public string[] GetAllScenePaths() { return mScenes.ToArray(); }
 
         public AssetBundleRequest LoadAssetAsync(string name) { return LoadAssetAsync(name, typeof(Object)); }
 
-        /// <summary>The manifest asset is the manifest; any other named asset is an empty prefab of that name.</summary>
+        /// <summary>The manifest asset is the manifest; any other named asset is a prefab of that name with the components its entry lists.</summary>
         public AssetBundleRequest LoadAssetAsync(string name, Type type)
         {
             Object asset = null;
             if (mManifest != null && name == "AssetBundleManifest") asset = mManifest;
-            else if (mAssets.Any(a => string.Equals(Path.GetFileNameWithoutExtension(a), name, StringComparison.OrdinalIgnoreCase) || string.Equals(a, name, StringComparison.OrdinalIgnoreCase)))
-                asset = GameObject.Prefab(Path.GetFileNameWithoutExtension(name));
+            else
+                foreach (JsonElement a in mAssets)
+                {
+                    string assetName = Serialized.NameOf(a);
+                    if (!string.Equals(Path.GetFileNameWithoutExtension(assetName), name, StringComparison.OrdinalIgnoreCase) && !string.Equals(assetName, name, StringComparison.OrdinalIgnoreCase)) continue;
+                    asset = Serialized.Prefab(a);
+                    break;
+                }
             if (asset != null && !type.IsInstanceOfType(asset)) asset = null;
             return new AssetBundleRequest { asset = asset, mProgress = 1f, mDone = true };
         }

@@ -5,6 +5,8 @@
 // starts their stand-in on this machine and, unless UNITY_HOST_MAP is already set, points the
 // code's hosts at it.
 using System;
+using System.IO;
+using System.Text.Json;
 using NorraLio.GameStateMachine;
 using NorraLio.Popup;
 using UnityEngine;
@@ -39,6 +41,22 @@ public static class Program
             typeof(UnityAnalyticAdapter), typeof(AchievementHandler), typeof(DailyBonusController),
             typeof(AdNetworkServerAdapter), typeof(TorlaraInitialization), typeof(PokktAdapter),
         };
-        foreach (Type manager in managers) new GameObject(manager.Name, manager);
+        foreach (Type manager in managers) AddSceneObject(manager);
+    }
+
+    /// <summary>
+    /// An object of the StartUp scene with the inspector values the scene holds for it (from
+    /// StartUp.json: the built-in chapter, mission and character tables), set before its Awake as
+    /// the engine does.
+    /// </summary>
+    public static Component AddSceneObject(Type type)
+    {
+        GameObject go = new GameObject(type.Name);
+        go.SetActive(false);
+        Component component = go.AddComponent(type);
+        using (JsonDocument scene = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StartUp.json"))))
+            if (scene.RootElement.TryGetProperty(type.Name, out JsonElement values)) Engine.SetFields(component, values.GetRawText());
+        go.SetActive(true);
+        return component;
     }
 }

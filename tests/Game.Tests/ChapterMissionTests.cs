@@ -1,0 +1,86 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityStandIn;
+using Xunit;
+using Condition = MissionSelectionRequired.MissionCondition;
+
+namespace Game.Tests
+{
+    /// <summary>Chapters and missions: ChapterDBManager and MissionDBManager over the StartUp tables, SaveDBManager, MissionSelectionRequired.</summary>
+    public class ChapterMissionTests : DatabaseScene
+    {
+        [Fact]
+        public void FinishedMissionsUnlockTheNextMissionAndChapterAndTheSaveKeepsThem()
+        {
+            BootDatabases();
+            ChapterDBManager chapters = ChapterDBManager.Instance;
+            int agent = chapters.GetMissionIndex(0, ChapterDBManager.MissionType.AGENT);
+            int last = chapters.getMaxMissionsPerMissionTypeInChapter(0, agent) - 1;
+            int lastChapter = MissionDBManager.Instance.getNoOfChapters() - 1;
+            // One more of each than there is to unlock: both stop at the last one.
+            for (int i = 0; i <= last; i++) chapters.incrementMissions(0, agent);
+            for (int i = 0; i <= lastChapter; i++) chapters.incrementChapters();
+            Assert.Equal(last, chapters.getMaxMissionPlayed(0, agent));
+            Assert.Equal(lastChapter, chapters.chaptersUnlocked);
+
+            Engine.Reset("StartUp");
+            BootDatabases();
+            Assert.Equal(last, ChapterDBManager.Instance.getMaxMissionPlayed(0, agent));
+            Assert.Equal(lastChapter, ChapterDBManager.Instance.chaptersUnlocked);
+        }
+
+        [Fact]
+        public void AMissionIsSoftOrHardWhenTheHeroFallsShortOfItsRecommendations()
+        {
+            BootDatabases();
+            ChapterDBManager chapters = ChapterDBManager.Instance;
+            List<ChapterDBStructure.Recommendations> recommended = new List<ChapterDBStructure.Recommendations>
+            {
+                new ChapterDBStructure.Recommendations { conditionElement = CharDBManager.Stats.GUN_POWER, conditionValue = CharDBManager.Instance.getGunPower(0, 0) + 5 },
+                new ChapterDBStructure.Recommendations { conditionElement = CharDBManager.Stats.GUN_RANGE, conditionValue = CharDBManager.Instance.getGunRange(0, 0) + 5 },
+            };
+            chapters.firstChapterDB.GetComponent<ChapterDBInfo>().MissionTypes[0].missions[1].recommendations = recommended;
+            chapters.currentMission = 1;
+            MissionSelectionRequired required = RequiredPanel(recommended.Count);
+
+            required.UpdateRequiredSlot();
+            Assert.Equal(Condition.SOFT, required.CurrentRequiredResult);
+
+            // A blocking shortfall is HARD, and the soft one after it doesn't lower it.
+            recommended[0].blockMission = true;
+            required.UpdateRequiredSlot();
+            Assert.Equal(Condition.HARD, required.CurrentRequiredResult);
+        }
+
+        /// <summary>The requirement panel as the mission selection screen holds it: one slot per recommendation.</summary>
+        static MissionSelectionRequired RequiredPanel(int slots)
+        {
+            GameObject panel = new GameObject("MissionSelectionRequired");
+            panel.SetActive(false);
+            for (int i = 0; i < slots; i++)
+            {
+                Transform slot = new GameObject("Slot").transform;
+                slot.SetParent(panel.transform);
+                Child<Image>(Child<Image>(slot, "Stat_Icon").transform, "Stat_Status_Icon");
+                Child<Text>(Child<Image>(slot, "Text_Amount_Bg").transform, "Text_Amount");
+            }
+            MissionSelectionRequired required = panel.AddComponent<MissionSelectionRequired>();
+            Set(required, "_RoleRequiredParent", new GameObject("Role"));
+            foreach (string image in new[] { "_RoleIconImage", "_RoleTickArrowImage", "_RoleRedWarningImage" }) Set(required, image, new GameObject(image).AddComponent<Image>());
+            List<MissionSelectionRequired.StasIconImageContainer> stats = new List<MissionSelectionRequired.StasIconImageContainer>();
+            foreach (CharDBManager.Stats s in System.Enum.GetValues(typeof(CharDBManager.Stats))) stats.Add(new MissionSelectionRequired.StasIconImageContainer { StatsType = s });
+            Set(required, "_StasIconImageContainerList", stats);
+            Set(required, "_RoleIconImageContainerList", new List<MissionSelectionRequired.RoleIconImageContainer> { new MissionSelectionRequired.RoleIconImageContainer { RoleType = CharDBManager.Roles.AGENT } });
+            panel.SetActive(true);
+            return required;
+        }
+
+        static T Child<T>(Transform parent, string name) where T : Component
+        {
+            GameObject go = new GameObject(name);
+            go.transform.SetParent(parent);
+            return go.AddComponent<T>();
+        }
+    }
+}

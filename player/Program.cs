@@ -43,7 +43,7 @@ public static class Program
             typeof(TimerManager), typeof(InterruptHandler), typeof(IAPAdapter), typeof(CommonIAPAdapter),
             typeof(HeyZapAdapter), typeof(FlurryAdapter),
             typeof(MainMenu), typeof(FacebookAdapter), typeof(CyvoTro.GooglePlayGameServices.GPGSAdapter),
-            typeof(CyvoTro.GooglePlayGameServices.GameSocialAdapter),
+            typeof(CyvoTro.GooglePlayGameServices.GameSocialAdapter), typeof(DebugUtilityManager), typeof(ReviewQuestionList),
         };
         foreach (Type manager in managers) AddSceneObject(manager);
     }

@@ -9,7 +9,7 @@ namespace GooglePlayGames
     public class PlayGamesPlatform : Local
     {
         /// <summary>The leaderboard the leaderboard screen opens on.</summary>
-        public string DefaultLeaderboard { get; private set; }
+        internal string DefaultLeaderboard { get; private set; }
 
         public static PlayGamesPlatform Activate()
         {

@@ -11,7 +11,7 @@ namespace LocalNotifications
         static readonly Dictionary<int, (DateTime at, string title, string message)> sScheduled = new Dictionary<int, (DateTime, string, string)>();
 
         /// <summary>The notices scheduled, by id; a notice with an id already in use replaces the old one.</summary>
-        public static IDictionary<int, (DateTime at, string title, string message)> Scheduled { get { return sScheduled; } }
+        internal static IDictionary<int, (DateTime at, string title, string message)> Scheduled { get { return sScheduled; } }
 
         public static void SetNotification(int id, long delayMs, string title, string message, bool sound, bool vibrate, bool lights, string bigIcon, int bgColor, int executeMode)
         {

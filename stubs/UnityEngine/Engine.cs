@@ -43,17 +43,16 @@ namespace UnityStandIn
         static List<Invocation> sInvokes = new List<Invocation>();
         static readonly List<(Object obj, float at)> sDestroyQueue = new List<(Object, float)>();
         static readonly Dictionary<(Type, string), MethodInfo> sMethods = new Dictionary<(Type, string), MethodInfo>();
-        static readonly Dictionary<string, Action> sSceneContents = new Dictionary<string, Action>();
         static readonly List<Action> sFrameTasks = new List<Action>();
         static int sQuiet;
 
         /// <summary>Seconds each frame advances the clock by.</summary>
         public static float FrameTime = 1f / 30f;
-        public static int FrameCount { get; private set; }
+        internal static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static float UnscaledTime { get; private set; }
-        public static float ScaledTime { get; private set; }
-        public static float DeltaTime { get; private set; }
+        internal static float ScaledTime { get; private set; }
+        internal static float DeltaTime { get; private set; }
 
         /// <summary>Clears every object, scene, coroutine and clock, and opens the first scene.</summary>
         public static void Reset(string firstScene = "StartUp")
@@ -70,7 +69,6 @@ namespace UnityStandIn
             sRoutines = new List<Routine>();
             sInvokes = new List<Invocation>();
             sDestroyQueue.Clear();
-            sSceneContents.Clear();
             Exceptions.Clear();
             sFrameTasks.Clear();
             FrameCount = 0;
@@ -92,14 +90,6 @@ namespace UnityStandIn
         public static void SetFields(Object target, string json)
         {
             using (System.Text.Json.JsonDocument doc = System.Text.Json.JsonDocument.Parse(json)) Serialized.Fill(target, doc.RootElement);
-        }
-
-        /// <summary>What a scene holds: run when SceneManager loads that scene.</summary>
-        public static void SetSceneContents(string sceneName, Action build) { sSceneContents[sceneName] = build; }
-
-        internal static void BuildScene(string sceneName)
-        {
-            if (sSceneContents.TryGetValue(sceneName, out Action build)) LoadObjects(build);
         }
 
         /// <summary>

@@ -271,7 +271,7 @@ namespace UnityEngine
             }
         }
 
-        public bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
+        internal bool isActiveAndEnabled { get { return mEnabled && mGameObject.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -388,7 +388,7 @@ namespace UnityEngine
         public Vector3 TransformPoint(Vector3 p) { return position + rotation * Vector3.Scale(LossyScale(), p); }
         public Vector3 TransformPoint(float x, float y, float z) { return TransformPoint(new Vector3(x, y, z)); }
 
-        public Vector3 InverseTransformPoint(Vector3 p)
+        internal Vector3 InverseTransformPoint(Vector3 p)
         {
             Vector3 local = Quaternion.Inverse(rotation) * (p - position);
             Vector3 s = LossyScale();

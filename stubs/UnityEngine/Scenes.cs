@@ -29,7 +29,7 @@ namespace UnityEngine.SceneManagement
         internal string mName;
 
         public string name { get { return mName; } }
-        public bool IsValid() { return mHandle != 0; }
+        internal bool IsValid() { return mHandle != 0; }
     }
 
     public static class SceneManager
@@ -94,7 +94,6 @@ namespace UnityEngine.SceneManagement
             Scene scene = Open(sceneName);
             Scene previous = sActive;
             sActive = scene;
-            Engine.BuildScene(sceneName);
             if (mode == LoadSceneMode.Additive && previous.IsValid() && sLoaded.Any(s => s.mHandle == previous.mHandle)) sActive = previous;
         }
 

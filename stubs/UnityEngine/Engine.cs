@@ -48,7 +48,6 @@ namespace UnityStandIn
 
         /// <summary>Seconds each frame advances the clock by.</summary>
         public static float FrameTime = 1f / 30f;
-        internal static int FrameCount { get; private set; }
         public static bool QuitRequested { get; internal set; }
         public static float UnscaledTime { get; private set; }
         internal static float ScaledTime { get; private set; }
@@ -71,7 +70,6 @@ namespace UnityStandIn
             sDestroyQueue.Clear();
             Exceptions.Clear();
             sFrameTasks.Clear();
-            FrameCount = 0;
             UnscaledTime = ScaledTime = DeltaTime = 0f;
             QuitRequested = false;
             Time.timeScale = 1f;
@@ -134,7 +132,6 @@ namespace UnityStandIn
         /// <summary>Runs one frame.</summary>
         public static void Frame()
         {
-            FrameCount++;
             DeltaTime = FrameTime;
             UnscaledTime += FrameTime;
             ScaledTime += FrameTime * Time.timeScale;
@@ -159,12 +156,10 @@ namespace UnityStandIn
             foreach (MonoBehaviour mb in LiveBehaviours()) CallByName(mb, message, arg);
         }
 
-        internal static void OnNextFrame(Action task) { lock (sFrameTasks) sFrameTasks.Add(task); }
-
         /// <summary>Hands an outside service's answer to the game at the start of the next frame; what the game's handler throws is reported as a script's would be.</summary>
         internal static void Answer(Action answer)
         {
-            OnNextFrame(() => { try { answer(); } catch (Exception e) { Report(e); } });
+            lock (sFrameTasks) sFrameTasks.Add(() => { try { answer(); } catch (Exception e) { Report(e); } });
         }
 
         static Action[] TakeFrameTasks()
@@ -312,11 +307,7 @@ namespace UnityStandIn
 
         static void Call(Component c, string message)
         {
-            if (!(c is MonoBehaviour)) return;
-            MethodInfo m = Find(c.GetType(), message, 0);
-            if (m == null) return;
-            object result = Invoke(m, c, null);
-            if (result is IEnumerator routine && c is MonoBehaviour mb) StartCoroutine(mb, routine);
+            if (c is MonoBehaviour mb) CallByName(mb, message, null);
         }
 
         internal static void CallByName(MonoBehaviour mb, string method, object arg)

@@ -311,7 +311,17 @@ namespace UnityEngine
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
         public ThreadPriority threadPriority { get; set; }
 
-        public AssetBundle assetBundle { get { return mDone && mBytes != null ? AssetBundle.LoadFromMemory(mBytes) : null; } }
+        /// <summary>The downloaded bundle, read once: every caller gets the same bundle.</summary>
+        public AssetBundle assetBundle
+        {
+            get
+            {
+                if (ReferenceEquals(mAssetBundle, null) && mDone && mBytes != null) mAssetBundle = AssetBundle.LoadFromMemory(mBytes);
+                return mAssetBundle;
+            }
+        }
+
+        AssetBundle mAssetBundle;
 
         public void Dispose() { }
 

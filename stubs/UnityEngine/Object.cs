@@ -138,7 +138,7 @@ namespace UnityEngine
                 }
                 return mTransform;
             }
-            Component c = (Component)Activator.CreateInstance(type, true);
+            Component c = (Component)Serialized.New(type);
             c.mGameObject = this;
             mComponents.Add(c);
             foreach (RequireComponent req in type.GetCustomAttributes(typeof(RequireComponent), true))

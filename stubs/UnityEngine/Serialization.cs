@@ -1,13 +1,32 @@
 // Stand-in for the Unity engine: serialized fields, plain. Unity fills a component's inspector
 // fields from the scene or prefab file before its Awake; here such values are JSON:
-//   {"field": value, ...}   a value is read into the field's type (public fields, enums by name
-//                           or number); a GameObject field takes a prefab described as
-//   {"name": "Db.prefab", "components": {"ComponentType": {"field": value, ...}}}
+//   {"field": value, ...}   a field of the component by name, its value read by the field's type:
+//   - GameObject: a prefab, described by its name alone, "Db.prefab", or as
+//     {"name": "Db.prefab", "components": {"Type": {"field": value, ...}}}, where each listed
+//     component (by its type's full name, e.g. "UnityEngine.UI.Text") is added and its fields are
+//     read in this same form;
+//   - a component type (Text, Button, a game script...): a prefab described the same way; the
+//     field gets the prefab's component of the field's type, added when the description doesn't
+//     list it;
+//   - any other engine asset type (AudioClip, Sprite, Texture2D, AudioMixer...): a name, "Shot",
+//     which makes a blank placeholder asset of that type and name ({"name": "Shot"} reads alike);
+//   - a list or array: a JSON array of its items, each read by these rules;
+//   - a [Serializable] class: {"field": value, ...}, its fields (private [SerializeField] ones
+//     too) read by these rules;
+//   - anything else: the plain JSON value (numbers, strings, true/false, enums by name or
+//     number, a Vector3 as {"x": 1, "y": 2, "z": 3}).
+// As in Unity, a serialized field (public or [SerializeField]) of a string, list, array or
+// [Serializable]-class type is never null, nor is an item of such a list or array: a new
+// component and each class value made here get "", an empty list or array, or a blank class
+// value wherever nothing else is set.
 // The same prefab form is an asset entry of a bundle file (Scenes.cs).
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Text.Json;
 using System.Text.Json.Serialization;
 
@@ -37,25 +56,87 @@ namespace UnityEngine
         {
             foreach (JsonProperty p in fields.EnumerateObject())
             {
-                FieldInfo f = FieldNamed(target.GetType(), p.Name);
-                f.SetValue(target, f.FieldType == typeof(GameObject) ? Prefab(p.Value) : p.Value.Deserialize(f.FieldType, sOptions));
+                FieldInfo f = Fields(target.GetType()).FirstOrDefault(x => x.Name == p.Name) ?? throw new ArgumentException(target.GetType().Name + " has no field " + p.Name);
+                f.SetValue(target, Read(p.Value, f.FieldType));
             }
+        }
+
+        static object Read(JsonElement value, Type type)
+        {
+            if (type == typeof(GameObject)) return Prefab(value);
+            if (typeof(Component).IsAssignableFrom(type))
+            {
+                GameObject go = Prefab(value);
+                return go.GetComponent(type) ?? go.AddComponent(type);
+            }
+            if (typeof(Object).IsAssignableFrom(type))
+            {
+                Object asset = (Object)Activator.CreateInstance(type, true);
+                asset.name = NameOf(value);
+                return asset;
+            }
+            Type item = ItemType(type);
+            if (item != null)
+            {
+                object[] read = value.EnumerateArray().Select(v => Read(v, item)).ToArray();
+                Array items = Array.CreateInstance(item, read.Length);
+                Array.Copy(read, items, read.Length);
+                return type.IsArray ? items : Activator.CreateInstance(type, items);
+            }
+            if (!IsSerializableClass(type)) return value.Deserialize(type, sOptions);
+            object o = New(type);
+            Fill(o, value);
+            return o;
+        }
+
+        /// <summary>A new value as Unity makes one: by the constructor without parameters when there is one, then blanks where its serialized fields hold null.</summary>
+        internal static object New(Type type)
+        {
+            object o = type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes) != null
+                ? Activator.CreateInstance(type, true) : RuntimeHelpers.GetUninitializedObject(type);
+            foreach (FieldInfo f in Fields(type))
+                if (IsSerialized(f)) f.SetValue(o, Blank(f.GetValue(o), f.FieldType));
+            return o;
+        }
+
+        /// <summary>A serialized value as Unity keeps it: a string, list, array or [Serializable] class is never null, nor is an item of a list or array.</summary>
+        static object Blank(object value, Type type)
+        {
+            Type item = ItemType(type);
+            if (value is IList items && item != null)
+                for (int i = 0; i < items.Count; i++) items[i] = Blank(items[i], item);
+            if (value != null) return value;
+            if (type == typeof(string)) return "";
+            if (type.IsArray) return Array.CreateInstance(item, 0);
+            return item != null || IsSerializableClass(type) ? New(type) : null;
+        }
+
+        /// <summary>The item type of a list or array field; null for any other type.</summary>
+        static Type ItemType(Type type)
+        {
+            if (type.IsArray) return type.GetElementType();
+            return type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>) ? type.GetGenericArguments()[0] : null;
+        }
+
+        internal static bool IsSerialized(FieldInfo f) { return f.IsPublic || f.IsDefined(typeof(SerializeField), false); }
+
+        /// <summary>A [Serializable] class or struct of the game's or a package's own, whose values Unity keeps field by field.</summary>
+        internal static bool IsSerializableClass(Type type)
+        {
+            return type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly != typeof(object).Assembly && !typeof(Object).IsAssignableFrom(type);
+        }
+
+        /// <summary>The instance fields of the type and of its bases below UnityEngine.Object.</summary>
+        internal static IEnumerable<FieldInfo> Fields(Type type)
+        {
+            for (Type t = type; t != typeof(Object) && t != typeof(object); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)) yield return f;
         }
 
         static Type TypeNamed(string name)
         {
             return AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(name)).FirstOrDefault(t => t != null)
                 ?? throw new ArgumentException("No component type " + name);
-        }
-
-        static FieldInfo FieldNamed(Type type, string name)
-        {
-            for (Type t = type; t != null; t = t.BaseType)
-            {
-                FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-                if (f != null) return f;
-            }
-            throw new ArgumentException(type.Name + " has no field " + name);
         }
     }
 }

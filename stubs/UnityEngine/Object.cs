@@ -426,7 +426,7 @@ namespace UnityEngine
         public Vector2 sizeDelta { get; set; }
     }
 
-    /// <summary>Copies an object and its hierarchy; references inside the copied hierarchy point at the copies.</summary>
+    /// <summary>Copies an object and its hierarchy as Unity does; references inside the copied hierarchy point at the copies.</summary>
     static class Cloner
     {
         public static Object Clone(Object original, Transform parent, Vector3? position = null, Quaternion? rotation = null)
@@ -440,7 +440,7 @@ namespace UnityEngine
                 if (parent != null) copy.transform.SetParent(parent, false);
                 if (position.HasValue) copy.transform.position = position.Value;
                 if (rotation.HasValue) copy.transform.rotation = rotation.Value;
-                foreach (object o in map.Values) Remap(o, map);
+                foreach (object o in map.Values) Remap(o, o, map);
                 copy.name = source.name + "(Clone)";
                 Engine.Awaken(copy);
                 return original is GameObject ? copy : (Object)map[original];
@@ -482,38 +482,34 @@ namespace UnityEngine
             return copy;
         }
 
-        static void Remap(object target, Dictionary<object, object> map)
+        /// <summary>
+        /// Gives a copy its fields as Unity's copy has them: each serialized value of the source
+        /// (and the stand-in's own engine state) with its lists, arrays and serializable-class
+        /// values copied and its references into the copied hierarchy pointed at the copies; a
+        /// script's other fields as a fresh instance has them.
+        /// </summary>
+        static void Remap(object copy, object source, Dictionary<object, object> map)
         {
-            for (Type t = target.GetType(); t != null && t != typeof(Object); t = t.BaseType)
-            {
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                {
-                    object v = f.GetValue(target);
-                    if (v == null) continue;
-                    if (map.TryGetValue(v, out object mapped)) f.SetValue(target, mapped);
-                    else if (v is IList list && !(v is Array) && f.FieldType.IsGenericType && IsEngineList(f.FieldType))
-                    {
-                        IList fresh = (IList)Activator.CreateInstance(v.GetType());
-                        foreach (object item in list) fresh.Add(item != null && map.TryGetValue(item, out object m) ? m : item);
-                        f.SetValue(target, fresh);
-                    }
-                    else if (v is Array arr && typeof(Object).IsAssignableFrom(arr.GetType().GetElementType()))
-                    {
-                        Array fresh = (Array)arr.Clone();
-                        for (int i = 0; i < fresh.Length; i++)
-                        {
-                            object item = fresh.GetValue(i);
-                            if (item != null && map.TryGetValue(item, out object m)) fresh.SetValue(m, i);
-                        }
-                        f.SetValue(target, fresh);
-                    }
-                }
-            }
+            object fresh = null;
+            foreach (FieldInfo f in Serialized.Fields(copy.GetType()))
+                f.SetValue(copy, f.DeclaringType.Assembly == typeof(Object).Assembly || Serialized.IsSerialized(f)
+                    ? Copy(f.GetValue(source), map) : f.GetValue(fresh ??= Serialized.New(copy.GetType())));
         }
 
-        static bool IsEngineList(Type listType)
+        static object Copy(object value, Dictionary<object, object> map)
         {
-            return typeof(Object).IsAssignableFrom(listType.GetGenericArguments()[0]);
+            if (value == null) return null;
+            if (map.TryGetValue(value, out object mapped)) return mapped;
+            if (value is IList list && (value is Array || value.GetType().IsGenericType))
+            {
+                IList items = value is Array array ? (IList)array.Clone() : (IList)Activator.CreateInstance(value.GetType(), list);
+                for (int i = 0; i < items.Count; i++) items[i] = Copy(items[i], map);
+                return items;
+            }
+            if (!Serialized.IsSerializableClass(value.GetType())) return value;
+            object copy = Serialized.New(value.GetType());
+            Remap(copy, value, map);
+            return copy;
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -51,6 +52,38 @@ namespace Game.Tests
             recommended[0].blockMission = true;
             required.UpdateRequiredSlot();
             Assert.Equal(Condition.HARD, required.CurrentRequiredResult);
+        }
+
+        [Fact]
+        public void EachChapterPageFromThePrefabKeepsItsOwnMissionButtons()
+        {
+            BootDatabases();
+            ChapterDBManager.Instance.incrementChapters();
+            SettingsTests.Sound();
+            Engine.Frame();
+            foreach (MissionDBStructure.MissionInfoStructure c in Object.FindObjectOfType<MissionDBInfo>().Chapters) c.chapterDownloadBG = new GameObject("DownloadBG");
+            // The chapter page prefab: its active and lock screens and a button per mission type.
+            GameObject page = Engine.CreatePrefab("ChapterScreen");
+            page.AddComponent<RectTransform>();
+            foreach (string screen in new[] { "Active", "Lock", "Buttons" }) new GameObject(screen).transform.SetParent(page.transform);
+            for (int i = 0; i < 5; i++) new GameObject("Button", typeof(Image), typeof(Button)).transform.SetParent(page.transform.Find("Buttons"));
+            MissionChapter chapter = page.AddComponent<MissionChapter>();
+            Set(chapter, "_ButtonParent", page.transform.Find("Buttons").gameObject);
+            Set(chapter, "_DownloadObject", new GameObject("Download"));
+            Set(chapter, "mMissionTypeIconImageContainer", System.Enum.GetValues<ChapterDBManager.MissionType>().Select(t => new MissionChapter.MissionTypeIconImageContainer { MissionTypeCom = t }).ToList());
+            // The mission selection screen's pager, which makes a page per chapter from the prefab.
+            SnapScrollrect pager = new GameObject("Pager", typeof(ScrollRect)).AddComponent<SnapScrollrect>();
+            new GameObject("Pages", typeof(RectTransform)).transform.SetParent(pager.transform);
+            Set(pager, "_ChapterScreenPrefab", page);
+            Set(pager, "_ScrollParent", pager.transform.Find("Pages").gameObject);
+            GameObject screenObject = new GameObject("UIMissionSelection");
+            screenObject.SetActive(false);
+            UIMissionSelection selection = screenObject.AddComponent<UIMissionSelection>();
+            Set(pager, "_UIMissionSlectionRef", selection);
+
+            pager.LoadChapters(2);
+            Assert.Equal(2, selection.mMissionChapterRefList.Count);
+            Assert.All(selection.mMissionChapterRefList, c => Assert.Equal(MissionChapter.ChapterStatus.ACTIVE, c.CurrChapterStatus));
         }
 
         /// <summary>The requirement panel as the mission selection screen holds it: one slot per recommendation.</summary>

@@ -84,5 +84,27 @@ namespace Game.Tests
             Assert.Equal(0, game.CurrentBodyShotCounter);
             Assert.Equal(20, game.TotalPoints);
         }
+
+        [Fact]
+        public void EachSpawnedCutoutStandsOnItsOwnSpot()
+        {
+            GameManager game = Range();
+            Engine.SetFields(game.LevelDataRef.LevelDataContainerList[0], """{"_PopulationDensity": 3, "_PerLaneCutout": 3, "_PerTimeSpawnLimit": 3, "_MovementTypeArray": [{}], "_CutOutTypeArray": [{}]}""");
+            Transform end = new GameObject("LaneEnd").transform;
+            end.position = new Vector3(-10f, 0f, 0f);
+            game.LevelDataRef.LocationLaneContainerList.Add(new LocationLaneContainer { StartPoint = new GameObject("LaneStart").transform, EndPoint = end });
+            Set(game.LocationManagerRef, "_DistanceBeetweenCutout", 2f);
+            game.LocationManagerRef.InitPoint();
+            GameObject cutout = Engine.CreatePrefab("Cutout");
+            cutout.AddComponent<TargetCutout>();
+            Set(game, "_CutOutPrefab", cutout);
+            Set(game, "_LaneParent", new GameObject("Lanes"));
+
+            game.LoadLevel(0);
+            game.SpwanCutOut(3);
+            // Three ticks of the spawn coroutine fill the lane up to the level's three cutouts.
+            for (int i = 0; i < 3; i++) game.gameObject.SendMessage("HandleSpawn");
+            Assert.Equal(3, game.TargetCutoutListRef.Select(c => c.CurrLocationConatainer[0]).Distinct().Count());
+        }
     }
 }

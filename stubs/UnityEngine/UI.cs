@@ -64,6 +64,8 @@ namespace UnityEngine.UI
 
     public class Button : Selectable
     {
+        /// <summary>Serializable as in Unity, so a copied button has a click event of its own.</summary>
+        [System.Serializable]
         public class ButtonClickedEvent : UnityEvent { }
 
         public ButtonClickedEvent onClick { get; set; } = new ButtonClickedEvent();

@@ -1,6 +1,8 @@
 // Stand-in for the Flurry analytics SDK (FlurrySDK.Flurry): records the events sent once a
-// session has been started with Build; before that an event is refused, as the SDK does.
+// session has been started with Build; before that an event is refused, as the SDK does. A fresh
+// engine is a fresh run of the game: no session, no events.
 using System.Collections.Generic;
+using UnityStandIn;
 
 namespace FlurrySDK
 {
@@ -10,6 +12,8 @@ namespace FlurrySDK
 
         static bool sStarted;
         static readonly List<(string name, IDictionary<string, string> parameters)> sEvents = new List<(string, IDictionary<string, string>)>();
+
+        static Flurry() { Engine.Resetting += () => { sStarted = false; sEvents.Clear(); }; }
 
         /// <summary>Every event recorded, in order.</summary>
         public static IList<(string name, IDictionary<string, string> parameters)> Events { get { return sEvents; } }

@@ -53,9 +53,10 @@ namespace UnityStandIn
         internal static float ScaledTime { get; private set; }
         internal static float DeltaTime { get; private set; }
 
-        /// <summary>Clears every object, scene, coroutine and clock, and opens the first scene.</summary>
+        /// <summary>Ends every live object as Destroy does (OnDisable, OnDestroy), clears every object, scene, coroutine and clock, and opens the first scene.</summary>
         public static void Reset(string firstScene = "StartUp")
         {
+            foreach (GameObject go in AllGameObjects()) if (go.transform.parent == null) DestroyNow(go);
             foreach (GameObject go in sObjects)
             {
                 go.mDestroyed = true;

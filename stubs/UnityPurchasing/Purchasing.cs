@@ -1,10 +1,15 @@
 // Stand-in for Unity IAP (UnityEngine.Purchasing): a billing service. Initializing makes the
-// products the game defines available; there is no store listing here, so each product's title
-// is its id and its price and description are empty. The store answers unpaid: a purchase is
-// reported failed (payment declined) unless a test's own call to ApproveNextPurchase came first,
-// in which case it is reported to ProcessPurchase as paid.
+// products the game defines available, each with the store's listing of it from StoreListing.json
+// beside this file (copied beside the binaries): product id to title, price text and description.
+// The pack that removes the ads is the one whose description says ADS FREE (coin_6). A product
+// the listing doesn't name has its id as title and empty texts. The store answers unpaid: a
+// purchase is reported failed (payment declined) unless a test's own call to ApproveNextPurchase
+// came first, in which case it is reported to ProcessPurchase as paid.
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text.Json;
 
 namespace UnityEngine.Purchasing
 {
@@ -56,10 +61,14 @@ namespace UnityEngine.Purchasing
 
     public class Product
     {
+        static readonly Dictionary<string, Dictionary<string, string>> sListing =
+            JsonSerializer.Deserialize<Dictionary<string, Dictionary<string, string>>>(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StoreListing.json")));
+
         internal Product(ProductDefinition definition)
         {
             this.definition = definition;
-            metadata = new ProductMetadata("", definition.id, "");
+            metadata = sListing.TryGetValue(definition.id, out Dictionary<string, string> listed)
+                ? new ProductMetadata(listed["price"], listed["title"], listed["description"]) : new ProductMetadata("", definition.id, "");
         }
 
         public ProductDefinition definition { get; private set; }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using Heyzap;
 using UnityEngine.Purchasing;
 using UnityStandIn;
 using Xunit;
@@ -8,24 +9,49 @@ namespace Game.Tests
     /// <summary>In-app purchases: the shop buttons (CommonIAPAdapter) through IAPAdapter to the Unity IAP stand-in.</summary>
     public class StoreTests : MenuScene
     {
+        /// <summary>The store and its shop buttons, with the pack amounts the scene holds, in product order.</summary>
+        static CommonIAPAdapter Shop()
+        {
+            Managers();
+            Add<IAPAdapter>()._Coinlist = new List<int> { 1000, 2500, 6000, 13000, 28000, 60000, 10, 25, 60, 130, 280, 600, 3, 3, 3, 3, 5 };
+            return Add<CommonIAPAdapter>();
+        }
+
         [Fact]
         public void ACoinPackGrantsItsCoinsOnlyOncePaid()
         {
-            Managers();
-            IAPAdapter store = Add<IAPAdapter>();
-            // The pack amounts the scene holds, in product order.
-            store._Coinlist = new List<int> { 1000, 2500, 6000, 13000, 28000, 60000, 10, 25, 60, 130, 280, 600, 3, 3, 3, 3, 5 };
-            CommonIAPAdapter shop = Add<CommonIAPAdapter>();
+            CommonIAPAdapter shop = Shop();
             Engine.Frame();
-            Assert.Equal(17, store._Currency.Count);
+            Assert.Equal(17, IAPAdapter.Instance._Currency.Count);
 
             shop.OnFirstCoinButtonClicked();
             Assert.Equal(0, CurrencyManager.Instance.CurrentIngameCurrency);
 
             UnityPurchasing.ApproveNextPurchase();
             shop.OnFirstCoinButtonClicked();
-            Assert.Equal(store._Coinlist[0], CurrencyManager.Instance.CurrentIngameCurrency);
+            Assert.Equal(IAPAdapter.Instance._Coinlist[0], CurrencyManager.Instance.CurrentIngameCurrency);
             Assert.Equal(0, CurrencyManager.Instance.PremiumCurrency);
+        }
+
+        [Fact]
+        public void TheAdsFreePackEndsTheInterstitialsOnlyOncePaid()
+        {
+            CommonIAPAdapter shop = Shop();
+            HeyZapAdapter ads = Add<HeyZapAdapter>();
+            int adsFree = 0, shown = 0;
+            IAPAdapter.OnAdsFreeEvent += () => adsFree++;
+            Engine.Frame();
+            HZInterstitialAd.SetDisplayListener((state, tag) => shown += state == "show" ? 1 : 0);
+
+            shop.OnSixthCoinButtonClicked();
+            Assert.True(adsFree == 0 && SavedData.GetData(SavedData.INT_PREF.PREF_HEYZAP_ADFREE) != 1);
+
+            UnityPurchasing.ApproveNextPurchase();
+            shop.OnSixthCoinButtonClicked();
+            Assert.True(adsFree == 1 && SavedData.GetData(SavedData.INT_PREF.PREF_HEYZAP_ADFREE) == 1);
+            Assert.True(HZInterstitialAd.IsAvailable());
+            ads.ShowHeyZap();
+            Assert.Equal(0, shown);
         }
     }
 }

@@ -284,7 +284,7 @@ public class EnergyManager : MonoBehaviour
                 float timeElapsed = Time.deltaTime;
                 EtempCounter = EtempCounter + timeElapsed;
 
-                EtimeCounter = (int)(EtempCounter + referenceTimeStamp);
+                EtimeCounter = (int)EtempCounter + referenceTimeStamp;
 
                 // Fires once elapsed time passes referenceTimeStamp1 + interval; E_Restart resets
                 // the counter so the next step needs another full interval.

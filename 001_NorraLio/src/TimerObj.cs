@@ -78,13 +78,15 @@ public class TimerObj : MonoBehaviour {
 			case State.Equip :
 				itemEquipped();
 
-				if(EnergyManager.Instance.CurrentEnergy<=0)
-				{
 				if(timerObjId.Equals("E_TIMER"))
+				{
+				if(EnergyManager.Instance.CurrentEnergy<=0)
 				{
 						EnergyManager.Instance.restartEnergyOnTimerReached();
 					
 	 			}
+					timerState = State.Equipped;
+					SavedData.StoreData(SavedData.LOCAL_DISK_DATA.LOCAL_TIMESTAMPS,gameObject.name,new SaveLastTime());	// saved time cleared, so the next countdown runs in full
 				}
 				break;	
 
@@ -132,6 +134,7 @@ public class TimerObj : MonoBehaviour {
 	public void setTimer( int time)
 	{
 		_Time1 = time;
+		_tempCounter = 0;
 		_TimeDecrementCounter = _Time1;
 		dateAsInt = TimerManager.Instance.getCurrentTimestamp();				//INT format Timestamp		
 		StartTimer(dateAsInt);

@@ -963,7 +963,7 @@ public class UIMissionSelection : UIScreen {
             // are added to the achievement total and saved.
             if (CurrencyManager.Instance.PremiumCurrency >= mDimond)
             {
-                CurrencyManager.Instance.PremiumCurrency -= mDimond;
+                CurrencyManager.Instance.decrementPremiumCurrency(mDimond);
                 AchievementHandler.Instance._UsedDiamonds += mDimond;
                 SavedData.StoreData(SavedData.INT_PREF.PREF_USED_DIAMONDS, AchievementHandler.Instance._UsedDiamonds);
                 AchievementHandler.Instance.UsedDiamonds(AchievementHandler.Instance._UsedDiamonds);

@@ -637,15 +637,15 @@ public class UIUpgradeGroup : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Applies the finished upgrade, then puts the timer in state 4. callOnce is cleared so the
-	/// next level's timer can be registered.
+	/// Puts the finished level's timer in state 4, then applies the upgrade, which moves mTimerId
+	/// on to the next level. callOnce is cleared so the next level's timer can be registered.
 	/// </summary>
 	public void	OnEquipButtonClicked  ()
 	{
 		callOnce = false;
-		HandleSuccessFullPurchase();
 		TimerManager.Instance.setTimerState (mTimerId,
 		                                     4);
+		HandleSuccessFullPurchase();
 		callOnce = false;
 	}
 

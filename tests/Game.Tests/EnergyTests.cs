@@ -1,12 +1,13 @@
 using System;
+using NorraLio.Popup;
 using UnityEngine;
 using UnityStandIn;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>Energy over time: EnergyManager on TimerManager's clock, refilled on resume through InterruptHandler.</summary>
-    public class EnergyTests : Scene
+    /// <summary>Energy over time: EnergyManager on TimerManager's clock, refilled on resume through InterruptHandler or with diamonds on the mission-selection screen.</summary>
+    public class EnergyTests : MenuScene
     {
         [Fact]
         public void SpentEnergyComesBackOneStepPerIntervalAwayUpToTheMaximum()
@@ -42,6 +43,64 @@ namespace Game.Tests
 
             energy.startEnergyTimer();
             Assert.InRange(energy.referenceTimeStamp1 - energy.referenceTimeStamp, 119, 121);
+        }
+
+        /// <summary>EnergyManager on TimerManager's clock with its refill timer started, as the main menu starts it.</summary>
+        static EnergyManager Started()
+        {
+            Add<TimerManager>();
+            EnergyManager energy = Add<EnergyManager>();
+            Engine.Frame();
+            energy.startEnergyTimer();
+            return energy;
+        }
+
+        /// <summary>No step comes in the 299 s after now, and one comes by the 300 s interval.</summary>
+        static void OneStepAfterAnInterval(EnergyManager energy)
+        {
+            int now = energy.CurrentEnergy;
+            Engine.Advance(299);
+            Assert.Equal(now, energy.CurrentEnergy);
+            Engine.Advance(3);
+            Assert.Equal(now + 1, energy.CurrentEnergy);
+        }
+
+        [Fact]
+        public void EnergyRunOutASecondTimeComesBackAfterTheCountdownAgain()
+        {
+            EnergyManager energy = Started();
+            for (int i = 0; i < 2; i++)
+            {
+                energy.decrementEnenrgy(energy.CurrentEnergy);
+                OneStepAfterAnInterval(energy);
+            }
+        }
+
+        [Fact]
+        public void AStepComesOneIntervalAfterTheTimerStarts()
+        {
+            EnergyManager energy = Started();
+            energy.decrementEnenrgy(5);
+            // Started at a Unix time that a float holds only to the nearest 128 s.
+            energy.referenceTimeStamp = energy.referenceTimeStamp1 = 1700000001;
+            OneStepAfterAnInterval(energy);
+        }
+
+        [Fact]
+        public void ADiamondRefillOnTheMissionScreenSavesTheDiamondsSpent()
+        {
+            Managers();
+            Add<AchievementHandler>();
+            Add<EnergyManager>();
+            Popups(Popup<EnergyPopup>("PfEnergyPopup", "_TextDimond", "_TextEnergy"));
+            Engine.Frame();
+            UIMissionSelection screen = Add<UIMissionSelection>();
+            CurrencyManager.Instance.incrementPremiumCurrency(7);
+
+            // The refill price, as the action button sets it before showing the popup.
+            Set(screen, "mDimond", 5);
+            PopupManager.Instance.ShowPopup("PfEnergyPopup", screen.ResultEnergyPopup).PopupAction(1);
+            Assert.Equal(2, SaveDBManager.Instance.saveDBRef.premiumCurrency);
         }
     }
 }

@@ -25,6 +25,7 @@ namespace Game.Tests
             foreach (string button in new[] { "_ButtonLeft", "_ButtonRight" })
             {
                 Button b = Add<Button>();
+                b.name = button;
                 b.gameObject.AddComponent<Text>();
                 Set(result, button, b.gameObject);
             }
@@ -35,9 +36,11 @@ namespace Game.Tests
             return hud;
         }
 
-        /// <summary>The range: one level needing a head shot among two kills, 10 points a head and 5 a body, and the game manager over the level data, lanes and HUD.</summary>
+        /// <summary>The range, with the sound it plays: one level needing a head shot among two kills, 10 points a head and 5 a body, and the game manager over the level data, lanes and HUD.</summary>
         static GameManager Range()
         {
+            SettingsTests.Sound();
+            Engine.Frame();
             LevelDataContainer level = Add<LevelDataContainer>();
             Set(level, "_HeadShotKill", 1);
             Set(level, "_NormalKill", 2);
@@ -60,8 +63,6 @@ namespace Game.Tests
         [Fact]
         public void HeadShotScoresBothPointsReachingTheGoalsWinsAndAnInnocentLoses()
         {
-            SettingsTests.Sound();
-            Engine.Frame();
             GameManager game = Range();
 
             game.LoadLevel(0);
@@ -83,6 +84,18 @@ namespace Game.Tests
             Assert.Equal(1, game.LoseCount);
             Assert.Equal(0, game.CurrentBodyShotCounter);
             Assert.Equal(20, game.TotalPoints);
+        }
+
+        [Fact]
+        public void AFirstLossOffersTheVideoRetry()
+        {
+            GameManager game = Range();
+            // The round is played here, not started by the HUD over a cutout pool and hero.
+            game.TargetPracticeUiRef.gameObject.SetActive(false);
+            game.LoadLevel(0);
+            game.OnKill(false, GameManager.CutOutType.InnocentFeMale01);
+            Engine.Advance(2);
+            Assert.True(GameObject.Find("_ButtonRight").GetComponent<Button>().interactable);
         }
     }
 }

@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using NorraLio.GameStateMachine;
 using NorraLio.Popup;
 using UnityEngine;
@@ -19,8 +20,8 @@ namespace Game.Tests
             return go.AddComponent<T>();
         }
 
-        /// <summary>The upgrade screen's panel for one hero whose only upgrade, gun power, has one level: 100 coins and a 60 s wait.</summary>
-        static UIUpgradeGroup Build()
+        /// <summary>The upgrade screen's panel for one hero whose only upgrade, gun power, has the given levels (one unless said): each 100 coins and a 60 s wait.</summary>
+        static UIUpgradeGroup Build(int levels = 1)
         {
             Managers();
             Add<EnergyManager>();
@@ -43,9 +44,8 @@ namespace Game.Tests
             GameObject hero = Engine.CreatePrefab("Hero");
             hero.AddComponent<CharAssetInfo>().upgrades = new List<SubCharacterStructure.CharacterSubCategory>
             {
-                new SubCharacterStructure.CharacterSubCategory { upgradeLevels = new List<SubCharacterStructure.UpgradeStructure>
-                    { new SubCharacterStructure.UpgradeStructure { upgradeName = "Power", upgradeStat = CharDBManager.Stats.GUN_POWER, statIncrementVal = 5,
-                        costInCoins = "100", premiumCost = "10", arrivalTime = 60, arrivalTimeCost = 2 } } }
+                new SubCharacterStructure.CharacterSubCategory { upgradeLevels = Enumerable.Range(0, levels).Select(i => new SubCharacterStructure.UpgradeStructure { upgradeName = "Power",
+                    upgradeStat = CharDBManager.Stats.GUN_POWER, statIncrementVal = 5, costInCoins = "100", premiumCost = "10", arrivalTime = 60, arrivalTimeCost = 2 }).ToList() }
             };
             GameHeroManager heroes = Inactive<GameHeroManager>();
             Set(heroes, "firstChar", hero);
@@ -78,6 +78,13 @@ namespace Game.Tests
             return -1;
         }
 
+        /// <summary>Buys the shown level with coins through the confirm popup.</summary>
+        static void BuyWithCoins(UIUpgradeGroup panel)
+        {
+            panel.OnCoinButtonClicked();
+            PopupManager.Instance.GetComponentInChildren<ConfirmActionPopup>().PopupAction(1);
+        }
+
         [Fact]
         public void ACoinUpgradeRaisesTheLevelOnlyAfterItsWait()
         {
@@ -86,8 +93,7 @@ namespace Game.Tests
             panel.ShowBuyUI(0);
             Assert.Equal(0, ShownGroup(panel));
 
-            panel.OnCoinButtonClicked();
-            PopupManager.Instance.GetComponentInChildren<ConfirmActionPopup>().PopupAction(1);
+            BuyWithCoins(panel);
             Assert.Equal(50, CurrencyManager.Instance.CurrentIngameCurrency);
             Assert.Equal(1, ShownGroup(panel));
             Assert.Equal(0, CharUpgradeManager.Instance.getItemUpgradeLevel(0, 0, 0));
@@ -104,6 +110,21 @@ namespace Game.Tests
             Assert.Equal(15, CharDBManager.Instance.getGunPower(0, 0));
             Assert.Equal(3, ShownGroup(panel));
             Assert.Empty(Engine.Exceptions);
+        }
+
+        [Fact]
+        public void TheNextLevelBoughtRightAfterEquippingStartsItsWait()
+        {
+            UIUpgradeGroup panel = Build(2);
+            CurrencyManager.Instance.incrementInGameCurrency(200);
+            panel.ShowBuyUI(0);
+            BuyWithCoins(panel);
+            Engine.Advance(61);
+            panel.OnEquipButtonClicked();
+
+            BuyWithCoins(panel);
+            Assert.Equal(0, CurrencyManager.Instance.CurrentIngameCurrency);
+            Assert.Equal(1, ShownGroup(panel));
         }
     }
 }

@@ -137,9 +137,9 @@ namespace TargetPractice
                 _ButtonRight.GetComponentInChildren<Button>().onClick.AddListener(CbOnLoseScreenWatchVideoClicked);
 
                 _ButtonLeft.GetComponentInChildren<Button>().interactable = true;
-                // The retry button is enabled only while LoseCount is below 1, so it allows one
-                // retry.
-                if (GameManager.Instance.LoseCount < 1)
+                // The retry button is enabled only on the first loss (LoseCount already counts
+                // this one), so it allows one retry.
+                if (GameManager.Instance.LoseCount <= 1)
                 {
                     _ButtonRight.GetComponentInChildren<Button>().interactable = true;
                 }

@@ -27,12 +27,15 @@ public static class Program
         return 0;
     }
 
-    /// <summary>The persistent objects of the StartUp scene, one object per manager.</summary>
+    /// <summary>
+    /// The persistent objects of the StartUp scene, one object per manager, all under the
+    /// StateController's object, whose DontDestroyOnLoad keeps them over every scene load.
+    /// </summary>
     public static void BuildStartUpScene()
     {
-        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem));
-        new GameObject("InternetReachabilityVerifier", typeof(InternetReachabilityVerifier));
-        new GameObject("StateController", typeof(StateController));
+        Transform root = new GameObject("StateController", typeof(StateController)).transform;
+        new GameObject("EventSystem", typeof(UnityEngine.EventSystems.EventSystem)).transform.SetParent(root);
+        new GameObject("InternetReachabilityVerifier", typeof(InternetReachabilityVerifier)).transform.SetParent(root);
         Type[] managers =
         {
             typeof(SaveDBManager), typeof(CurrencyManager), typeof(XPManager), typeof(EnergyManager),
@@ -44,8 +47,9 @@ public static class Program
             typeof(HeyZapAdapter), typeof(FlurryAdapter),
             typeof(MainMenu), typeof(FacebookAdapter), typeof(CyvoTro.GooglePlayGameServices.GPGSAdapter),
             typeof(CyvoTro.GooglePlayGameServices.GameSocialAdapter), typeof(DebugUtilityManager), typeof(ReviewQuestionList),
+            typeof(VideoAdapter),
         };
-        foreach (Type manager in managers) AddSceneObject(manager);
+        foreach (Type manager in managers) AddSceneObject(manager).transform.SetParent(root);
     }
 
     /// <summary>

@@ -2,9 +2,10 @@
 // fields from the scene or prefab file before its Awake; here such values are JSON:
 //   {"field": value, ...}   a field of the component by name, its value read by the field's type:
 //   - GameObject: a prefab, described by its name alone, "Db.prefab", or as
-//     {"name": "Db.prefab", "components": {"Type": {"field": value, ...}}}, where each listed
-//     component (by its type's full name, e.g. "UnityEngine.UI.Text") is added and its fields are
-//     read in this same form;
+//     {"name": "Db.prefab", "children": [...], "components": {"Type": {"field": value, ...}}},
+//     where each child is described alike and each listed component (by its type's full name,
+//     e.g. "UnityEngine.UI.Text") is added and its fields are read in this same form; an object
+//     described for a field of a prefab's component is a child of that prefab, as in a prefab file;
 //   - a component type (Text, Button, a game script...): a prefab described the same way; the
 //     field gets the prefab's component of the field's type, added when the description doesn't
 //     list it;
@@ -42,31 +43,36 @@ namespace UnityEngine
             return asset.ValueKind == JsonValueKind.String ? asset.GetString() : asset.GetProperty("name").GetString();
         }
 
-        /// <summary>A prefab (in no scene, never awoken) with the described components and values.</summary>
-        internal static GameObject Prefab(JsonElement asset)
+        /// <summary>A prefab (in no scene, never awoken) with the described children, components and values; a part of <paramref name="parent"/> when given.</summary>
+        internal static GameObject Prefab(JsonElement asset, GameObject parent = null)
         {
             GameObject go = GameObject.Prefab(Path.GetFileNameWithoutExtension(NameOf(asset)));
+            if (parent != null) go.transform.SetParent(parent.transform, false);
+            if (asset.ValueKind == JsonValueKind.Object && asset.TryGetProperty("children", out JsonElement children))
+                foreach (JsonElement child in children.EnumerateArray()) Prefab(child, go);
             if (asset.ValueKind == JsonValueKind.Object && asset.TryGetProperty("components", out JsonElement components))
                 foreach (JsonProperty c in components.EnumerateObject())
-                    Fill(go.AddComponent(TypeNamed(c.Name)), c.Value);
+                    Fill(go.AddComponent(TypeNamed(c.Name)), c.Value, go);
             return go;
         }
 
-        internal static void Fill(object target, JsonElement fields)
+        /// <summary>Fills the fields (or the stand-in's own properties) named; objects described for a prefab's fields are parts of that prefab.</summary>
+        internal static void Fill(object target, JsonElement fields, GameObject prefab = null)
         {
             foreach (JsonProperty p in fields.EnumerateObject())
             {
-                FieldInfo f = Fields(target.GetType()).FirstOrDefault(x => x.Name == p.Name) ?? throw new ArgumentException(target.GetType().Name + " has no field " + p.Name);
-                f.SetValue(target, Read(p.Value, f.FieldType));
+                FieldInfo f = Fields(target.GetType()).FirstOrDefault(x => x.Name == p.Name || x.Name == "<" + p.Name + ">k__BackingField")
+                    ?? throw new ArgumentException(target.GetType().Name + " has no field " + p.Name);
+                f.SetValue(target, Read(p.Value, f.FieldType, prefab));
             }
         }
 
-        static object Read(JsonElement value, Type type)
+        static object Read(JsonElement value, Type type, GameObject prefab)
         {
-            if (type == typeof(GameObject)) return Prefab(value);
+            if (type == typeof(GameObject)) return Prefab(value, prefab);
             if (typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = Prefab(value);
+                GameObject go = Prefab(value, prefab);
                 return go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (typeof(Object).IsAssignableFrom(type))
@@ -78,14 +84,14 @@ namespace UnityEngine
             Type item = ItemType(type);
             if (item != null)
             {
-                object[] read = value.EnumerateArray().Select(v => Read(v, item)).ToArray();
+                object[] read = value.EnumerateArray().Select(v => Read(v, item, prefab)).ToArray();
                 Array items = Array.CreateInstance(item, read.Length);
                 Array.Copy(read, items, read.Length);
                 return type.IsArray ? items : Activator.CreateInstance(type, items);
             }
             if (!IsSerializableClass(type)) return value.Deserialize(type, sOptions);
             object o = New(type);
-            Fill(o, value);
+            Fill(o, value, prefab);
             return o;
         }
 

@@ -7,19 +7,13 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The login streak: AchievementHandler counts login days on TimerManager's date and reports the totals.</summary>
+    /// <summary>The login streak: AchievementHandler counts login days on TimerManager's date as the start boots it.</summary>
     public class LoginStreakTests : Scene
     {
         static PlayGamesPlatform Launch(int daysSinceLastLogin)
         {
             PlayerPrefs.SetString("timeString", DateTime.Now.AddDays(-daysSinceLastLogin).ToBinary().ToString());
-            Add<TimerManager>();
-            Add<GPGSAdapter>();
-            Add<GameSocialAdapter>();
-            Engine.Frame();
-            GameSocialAdapter.Instance.Login(false, false);
-            Engine.Frame();
-            Add<AchievementHandler>();
+            Engine.LoadObjects(() => { Add<TimerManager>(); Add<GPGSAdapter>(); Add<GameSocialAdapter>(); Add<AchievementHandler>(); });
             Engine.Frame();
             return (PlayGamesPlatform)Social.Active;
         }
@@ -32,7 +26,8 @@ namespace Game.Tests
             PlayGamesPlatform platform = Launch(1);
             Assert.Equal(4, SavedData.GetData(SavedData.INT_PREF.PREF_DAILY_USER));
             Assert.Equal(5, SavedData.GetData(SavedData.INT_PREF.PREF_LOGGED_IN));
-            Assert.Contains(VelreVel.GPGSIds.achievement_logged_in_total_5_20, platform.Achievements.Keys);
+            // The tiers are reported as the game starts, before anyone can sign in, so they are dropped.
+            Assert.Empty(platform.Achievements);
 
             Engine.Reset("StartUp");
             Launch(0);

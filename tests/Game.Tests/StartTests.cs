@@ -22,8 +22,10 @@ namespace Game.Tests
             StateController.Instance.SetState(UIScreenState.MainHome);
             Engine.Advance(1f);
             Assert.Equal("Menu", SceneManager.GetActiveScene().name);
-            Assert.NotNull(Object.FindObjectOfType<CommonAnalyticAdapter>());
-            Assert.NotNull(Object.FindObjectOfType<AchievementHandler>());
+            foreach (System.Type kept in new[] { typeof(ChapterDBManager), typeof(CharDBManager), typeof(CurrencyManager), typeof(SaveDBManager),
+                typeof(SoundManager), typeof(NorraLio.Popup.PopupManager), typeof(InternetReachabilityVerifier), typeof(VideoAdapter) })
+                Assert.NotNull(Object.FindObjectOfType(kept));
+            Assert.True(StateController.Instance.CurrentEventSystem);
             Assert.Same(UIScreenState.MainHome, StateController.Instance.CurrentState);
         }
     }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
 using StandInServers;
 using Torlara.Device;
@@ -28,12 +27,7 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable("UNITY_HOST_MAP", server.HostMap("ads.example"));
                 try
                 {
-                    AdNetworkServerAdapter adapter = Add<AdNetworkServerAdapter>();
-                    Set(adapter, "_ADNetworkListServerDataContainerList", new List<AdNetworkServerAdapter.ADNetworkListServerDataContainer>
-                    {
-                        new AdNetworkServerAdapter.ADNetworkListServerDataContainer { ServerValue = "Torlara", AdnetWorkType = AdNetworkServerAdapter.ADNetworkList.Torlara },
-                        new AdNetworkServerAdapter.ADNetworkListServerDataContainer { ServerValue = "Greedy", AdnetWorkType = AdNetworkServerAdapter.ADNetworkList.Greedy },
-                    });
+                    FromStart<AdNetworkServerAdapter>();
                     for (int i = 0; i < 500 && SavedData.GetData(SavedData.STR_PREF.PREF_CURRENT_ADNETWORK) == other; i++)
                     {
                         Engine.Frame();

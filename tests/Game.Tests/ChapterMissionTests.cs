@@ -59,9 +59,8 @@ namespace Game.Tests
         {
             BootDatabases();
             ChapterDBManager.Instance.incrementChapters();
-            SettingsTests.Sound();
+            FromStart<SoundManager>();
             Engine.Frame();
-            foreach (MissionDBStructure.MissionInfoStructure c in Object.FindObjectOfType<MissionDBInfo>().Chapters) c.chapterDownloadBG = new GameObject("DownloadBG");
             // The chapter page prefab: its active and lock screens and a button per mission type.
             GameObject page = Engine.CreatePrefab("ChapterScreen");
             page.AddComponent<RectTransform>();

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using NorraLio.Popup;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +15,8 @@ namespace Game.Tests
             BootDatabases();
             Add<AchievementHandler>();
             Add<CommonAnalyticAdapter>();
-            Screens();
+            FromStart<SoundManager>();
+            FromStart<PopupManager>();
             Engine.Frame();
             int agent = ChapterDBManager.Instance.GetMissionIndex(0, ChapterDBManager.MissionType.AGENT);
             ChapterDBManager.Instance.incrementMissions(0, agent);
@@ -42,31 +42,6 @@ namespace Game.Tests
             Assert.Equal(chars.EQUIP, SaveDBManager.Instance.getCharAvailabilityfromSaveDB(1, 1));
         }
 
-        /// <summary>The popups and the UI sound the purchase flow shows, as the StartUp scene holds them.</summary>
-        static void Screens()
-        {
-            GameObject sound = new GameObject("SoundManager");
-            sound.SetActive(false);
-            SoundManager sounds = sound.AddComponent<SoundManager>();
-            Set(sounds, "_No_UISound_AudioSource_Pool", 1);
-            Set(sounds, "_AudioMixerContainer", new List<SoundManager.AudioMixerGroupContainer> { new SoundManager.AudioMixerGroupContainer(null, SoundManager.AudioMixerGroupType.UISound) });
-            Set(sounds, "_UISoundSoundContainerList", new List<SoundManager.SoundContainer_UISOUND> { new SoundManager.SoundContainer_UISOUND(SoundManager.UISOUND.POPUP, null) });
-            sound.SetActive(true);
-
-            GameObject confirm = Engine.CreatePrefab("PfConfirmAction");
-            ConfirmActionPopup confirmPopup = confirm.AddComponent<ConfirmActionPopup>();
-            GameObject coin = Engine.CreatePrefab("Coin");
-            coin.AddComponent<RectTransform>();
-            Set(confirmPopup, "_ImageCurrency", new[] { coin, coin });
-            Set(confirmPopup, "mFakeCurrency", UI<RectTransform>(confirm, "Currency").gameObject);
-            Set(confirmPopup, "_TextPower", UI<Text>(confirm, "Power"));
-            Set(confirmPopup, "_TextCurrency", UI<Text>(confirm, "Price"));
-            GameObject shortOfCoins = Engine.CreatePrefab("PfPopupInsufficientCoin");
-            GenericPopup shortPopup = shortOfCoins.AddComponent<GenericPopup>();
-            Set(shortPopup, "_TextTitle", UI<Text>(shortOfCoins, "Title"));
-            Add<PopupManager>().mPopup = new Popup[] { confirmPopup, shortPopup };
-        }
-
         /// <summary>The career screen's slot panel with its buy, equip and price controls.</summary>
         static UICareerSelection CareerPanel()
         {
@@ -75,13 +50,6 @@ namespace Game.Tests
             foreach (string button in new[] { "_Equipped", "_Equip", "_BuyButtonCoins", "_BuyButtonDaimond" }) Set(career, button, new GameObject(button));
             foreach (string text in new[] { "_Coin_Value", "_Diamond_Value", "_ChapterNum", "_ChapterNumDaimond" }) Set(career, text, new GameObject(text).AddComponent<Text>());
             return career;
-        }
-
-        static T UI<T>(GameObject parent, string name) where T : Component
-        {
-            GameObject go = new GameObject(name);
-            go.transform.SetParent(parent.transform);
-            return go.AddComponent<T>();
         }
     }
 }

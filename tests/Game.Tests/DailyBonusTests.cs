@@ -1,7 +1,6 @@
 using System;
 using NorraLio.Popup;
 using UnityEngine;
-using UnityEngine.UI;
 using UnityStandIn;
 using Xunit;
 
@@ -16,17 +15,7 @@ namespace Game.Tests
             PlayerPrefs.SetString("DailyRewardTimeStamp", DateTime.Now.AddDays(-daysSinceReward).ToBinary().ToString());
             Add<InternetReachabilityVerifier>();
             Managers();
-            DailyBonusPopup bonus = Popup<DailyBonusPopup>("PfDailyBonus");
-            GameObject prefab = bonus.gameObject;
-            Set(bonus, "_TextCoinDay", Array.ConvertAll(new int[5], _ => prefab.AddComponent<Text>()));
-            Set(bonus, "_TextButton", Array.ConvertAll(new int[5], _ => prefab.AddComponent<Text>()));
-            Set(bonus, "_Image", Array.ConvertAll(new int[5], _ => prefab.AddComponent<Image>()));
-            Button[] buttons = Array.ConvertAll(new int[5], _ => prefab.AddComponent<Button>());
-            foreach (Button button in buttons) button.image = prefab.AddComponent<Image>();
-            Set(bonus, "_Button", buttons);
-            for (int i = 1; i <= 5; i++) Set(bonus, "dayGroup" + i, prefab.AddComponent<CanvasGroup>());
-            // The birthday greeting that follows a reward in late December.
-            Popups(bonus, Popup<GenericPopup>("PfPopupQuit", "_TextTitle"));
+            Popups();
             DailyBonusController controller = Add<DailyBonusController>();
             Engine.Frame();
             return controller;

@@ -1,6 +1,5 @@
 using System;
 using NorraLio.Popup;
-using UnityEngine;
 using UnityStandIn;
 using Xunit;
 
@@ -92,7 +91,7 @@ namespace Game.Tests
             Managers();
             Add<AchievementHandler>();
             Add<EnergyManager>();
-            Popups(Popup<EnergyPopup>("PfEnergyPopup", "_TextDimond", "_TextEnergy"));
+            Popups();
             Engine.Frame();
             UIMissionSelection screen = Add<UIMissionSelection>();
             CurrencyManager.Instance.incrementPremiumCurrency(7);

@@ -1,9 +1,6 @@
 using System.Collections.Generic;
 using NorraLio.Popup;
 using UnityEngine;
-using UnityEngine.Audio;
-using UnityEngine.UI;
-using UnityStandIn;
 
 namespace Game.Tests
 {
@@ -27,26 +24,11 @@ namespace Game.Tests
             Add<TimerManager>();
         }
 
-        /// <summary>PopupManager holding these popup prefabs, and the SoundManager that plays the popup sound.</summary>
-        protected static void Popups(params Popup[] prefabs)
+        /// <summary>The StartUp scene's PopupManager with its popup prefabs, and the SoundManager that plays the popup sound.</summary>
+        protected static void Popups()
         {
-            SoundManager sound = Add<SoundManager>();
-            Set(sound, "_No_UISound_AudioSource_Pool", 1);
-            Set(sound, "_MasterMixer", new AudioMixer());
-            Set(sound, "_AudioMixerContainer", new List<SoundManager.AudioMixerGroupContainer>
-                { new SoundManager.AudioMixerGroupContainer(new AudioMixerGroup(), SoundManager.AudioMixerGroupType.UISound) });
-            Set(sound, "_UISoundSoundContainerList", new List<SoundManager.SoundContainer_UISOUND>
-                { new SoundManager.SoundContainer_UISOUND(SoundManager.UISOUND.POPUP, null) });
-            Add<PopupManager>().mPopup = prefabs;
-        }
-
-        /// <summary>A popup prefab with a Text for each named text field.</summary>
-        protected static T Popup<T>(string name, params string[] textFields) where T : Popup
-        {
-            GameObject prefab = Engine.CreatePrefab(name);
-            T popup = prefab.AddComponent<T>();
-            foreach (string field in textFields) Set(popup, field, prefab.AddComponent<Text>());
-            return popup;
+            FromStart<SoundManager>();
+            FromStart<PopupManager>();
         }
     }
 }

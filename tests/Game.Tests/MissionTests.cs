@@ -23,7 +23,6 @@ namespace Game.Tests
         {
             MissionManager mission = Add<MissionManager>();
             mission.transform.SetParent(new GameObject("Level").transform);
-            Set(mission, "holder", new MissionManager.Holders());
             Add<HeroScript>().enabled = false;
             return mission;
         }
@@ -37,10 +36,6 @@ namespace Game.Tests
             Set(root.AddComponent<AttributeConfig>(), "_Health", 100f);
             CostumeConfig costume = root.AddComponent<CostumeConfig>();
             Set(costume, "_Gender", CostumeConfig.Genders.Cop);
-            Set(costume, "_Hairstyle", new CostumeConfig.Hairstyle());
-            Set(costume, "_Beard", new CostumeConfig.Beard());
-            Set(costume, "_Spectacle", new CostumeConfig.Spectacle());
-            Set(costume, "_Jacket", new CostumeConfig.Jacket());
             CrowdAI ai = Child<CrowdAI>(root, "AI");
             ai.gameObject.AddComponent<Animator>();
             Set(Child<LocalTransform>(ai.gameObject, "Head_J"), "_BoneType", Bones.BoneType.HeadJ);

@@ -12,7 +12,7 @@ namespace Game.Tests
         [Fact]
         public void ShowPopupStacksACopyOfTheNamedPrefabAndHidePopupRemovesIt()
         {
-            SettingsTests.Sound();
+            FromStart<SoundManager>();
             Engine.Frame();
             GenericPopup prefab = Engine.CreatePrefab("PfPopupQuit").AddComponent<GenericPopup>();
             GameObject background = new GameObject("FakeBg");

@@ -1,5 +1,4 @@
 using System.Reflection;
-using UnityEngine;
 using UnityStandIn;
 using Xunit;
 
@@ -18,7 +17,7 @@ namespace Game.Tests
             Add<XPManager>();
             Add<ChapterDBManager>();
             Add<SaveDBManager>();
-            Set(Add<SoundManager>(), "_MasterMixer", new UnityEngine.Audio.AudioMixer());
+            FromStart<SoundManager>();
             PokktAdapter pokkt = Add<PokktAdapter>();
             Engine.Advance(4f);
             Assert.Equal(0, CurrencyManager.Instance.PremiumCurrency);

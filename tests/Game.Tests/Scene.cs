@@ -27,6 +27,12 @@ namespace Game.Tests
             return new GameObject(typeof(T).Name).AddComponent<T>();
         }
 
+        /// <summary>A StartUp object as the start builds it, with the tables StartUp.json holds for it.</summary>
+        protected static T FromStart<T>() where T : Component
+        {
+            return (T)Program.AddSceneObject(typeof(T));
+        }
+
         /// <summary>Sets an inspector field that the scene would have filled.</summary>
         protected static void Set(object target, string field, object value)
         {

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using Heyzap;
 using UnityEngine.Purchasing;
 using UnityStandIn;
@@ -9,11 +8,11 @@ namespace Game.Tests
     /// <summary>In-app purchases: the shop buttons (CommonIAPAdapter) through IAPAdapter to the Unity IAP stand-in.</summary>
     public class StoreTests : MenuScene
     {
-        /// <summary>The store and its shop buttons, with the pack amounts the scene holds, in product order.</summary>
+        /// <summary>The store, with the pack amounts the StartUp scene holds, and its shop buttons.</summary>
         static CommonIAPAdapter Shop()
         {
             Managers();
-            Add<IAPAdapter>()._Coinlist = new List<int> { 1000, 2500, 6000, 13000, 28000, 60000, 10, 25, 60, 130, 280, 600, 3, 3, 3, 3, 5 };
+            FromStart<IAPAdapter>();
             return Add<CommonIAPAdapter>();
         }
 

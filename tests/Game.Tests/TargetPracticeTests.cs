@@ -39,7 +39,7 @@ namespace Game.Tests
         /// <summary>The range, with the sound it plays: one level needing a head shot among two kills, 10 points a head and 5 a body, and the game manager over the level data, lanes and HUD.</summary>
         static GameManager Range()
         {
-            SettingsTests.Sound();
+            FromStart<SoundManager>();
             Engine.Frame();
             LevelDataContainer level = Add<LevelDataContainer>();
             Set(level, "_HeadShotKill", 1);

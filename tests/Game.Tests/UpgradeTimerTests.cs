@@ -27,12 +27,7 @@ namespace Game.Tests
             Add<EnergyManager>();
             Add<StateController>();
             Add<CharUpgradeManager>();
-            ConfirmActionPopup confirm = Popup<ConfirmActionPopup>("PfConfirmAction", "_TextPower", "_TextCurrency");
-            GameObject icon = Engine.CreatePrefab("Coin");
-            icon.AddComponent<RectTransform>();
-            Set(confirm, "_ImageCurrency", new[] { icon, icon });
-            Set(confirm, "mFakeCurrency", confirm.gameObject);
-            Popups(confirm);
+            Popups();
 
             GameObject catalogue = Engine.CreatePrefab("CharDB");
             catalogue.AddComponent<CharDBInfo>().characterRoles = new List<CharacterDBStructure.CharacterSubCategory>

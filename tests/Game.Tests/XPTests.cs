@@ -1,21 +1,14 @@
-using System.Collections.Generic;
 using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>XP and level-up: XPManager over the level table its scene holds.</summary>
+    /// <summary>XP and level-up: XPManager over the level table the StartUp scene holds.</summary>
     public class XPTests : Scene
     {
         [Fact]
         public void IncrementXPAcrossALevelThresholdRaisesTheLevel()
         {
-            XPManager xp = Add<XPManager>();
-            Set(xp, "_XPDataContainerList", new List<XPManager.XPDataContainer>
-            {
-                new XPManager.XPDataContainer { XpValue = 100, XpReward = 5 },
-                new XPManager.XPDataContainer { XpValue = 200, XpReward = 10 },
-                new XPManager.XPDataContainer { XpValue = 400, XpReward = 20 },
-            });
+            XPManager xp = FromStart<XPManager>();
             Add<CurrencyManager>();
             Add<ChapterDBManager>();
             SaveDBManager save = Add<SaveDBManager>();

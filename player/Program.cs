@@ -52,18 +52,19 @@ public static class Program
         foreach (Type manager in managers) AddSceneObject(manager).transform.SetParent(root);
     }
 
+    /// <summary>The inspector values the StartUp scene holds, per component type (StartUp.json), read once.</summary>
+    static readonly JsonElement sScene = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StartUp.json"))).RootElement;
+
     /// <summary>
-    /// An object of the StartUp scene with the inspector values the scene holds for it (from
-    /// StartUp.json: the built-in chapter, mission and character tables), set before its Awake as
-    /// the engine does.
+    /// An object of the StartUp scene with the inspector values the scene holds for it, set before
+    /// its Awake as the engine does.
     /// </summary>
     public static Component AddSceneObject(Type type)
     {
         GameObject go = new GameObject(type.Name);
         go.SetActive(false);
         Component component = go.AddComponent(type);
-        using (JsonDocument scene = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "StartUp.json"))))
-            if (scene.RootElement.TryGetProperty(type.Name, out JsonElement values)) Engine.SetFields(component, values.GetRawText());
+        if (sScene.TryGetProperty(type.Name, out JsonElement values)) Engine.SetFields(component, values.GetRawText());
         go.SetActive(true);
         return component;
     }

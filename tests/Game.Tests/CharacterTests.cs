@@ -15,8 +15,7 @@ namespace Game.Tests
             BootDatabases();
             Add<AchievementHandler>();
             Add<CommonAnalyticAdapter>();
-            FromStart<SoundManager>();
-            FromStart<PopupManager>();
+            Popups();
             Engine.Frame();
             int agent = ChapterDBManager.Instance.GetMissionIndex(0, ChapterDBManager.MissionType.AGENT);
             ChapterDBManager.Instance.incrementMissions(0, agent);

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using NorraLio.Popup;
 using UnityEngine;
 
 namespace Game.Tests
@@ -22,13 +21,6 @@ namespace Game.Tests
             Add<SaveDBManager>();
             Add<CommonAnalyticAdapter>();
             Add<TimerManager>();
-        }
-
-        /// <summary>The StartUp scene's PopupManager with its popup prefabs, and the SoundManager that plays the popup sound.</summary>
-        protected static void Popups()
-        {
-            FromStart<SoundManager>();
-            FromStart<PopupManager>();
         }
     }
 }

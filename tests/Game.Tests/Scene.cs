@@ -33,6 +33,13 @@ namespace Game.Tests
             return (T)Program.AddSceneObject(typeof(T));
         }
 
+        /// <summary>The StartUp scene's PopupManager with its popup prefabs, and the SoundManager that plays the popup sound.</summary>
+        protected static void Popups()
+        {
+            FromStart<SoundManager>();
+            FromStart<NorraLio.Popup.PopupManager>();
+        }
+
         /// <summary>Sets an inspector field that the scene would have filled.</summary>
         protected static void Set(object target, string field, object value)
         {

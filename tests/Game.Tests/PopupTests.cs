@@ -12,24 +12,19 @@ namespace Game.Tests
         [Fact]
         public void ShowPopupStacksACopyOfTheNamedPrefabAndHidePopupRemovesIt()
         {
-            FromStart<SoundManager>();
+            Popups();
             Engine.Frame();
-            GenericPopup prefab = Engine.CreatePrefab("PfPopupQuit").AddComponent<GenericPopup>();
-            GameObject background = new GameObject("FakeBg");
-            background.transform.SetParent(prefab.transform);
-            prefab.FakeBgPanel = background;
-            PopupManager popups = Add<PopupManager>();
-            Set(popups, "popup", new Popup[] { prefab });
+            PopupManager popups = PopupManager.Instance;
             List<bool> shown = new List<bool>();
             popups.PopupShowEvent += shown.Add;
 
             Popup first = popups.ShowPopup("PfPopupQuit", result => { }, true);
-            Popup second = popups.ShowPopup("PfPopupQuit", result => { });
+            Popup second = popups.ShowPopup("PfNointernet", result => { });
             Assert.Null(popups.ShowPopup("PfMissing", result => { }));
 
-            Assert.NotSame(prefab, first);
             Assert.Same(popups.transform, first.transform.parent);
             Assert.True(first.CanDismmisFromOutSide && !second.CanDismmisFromOutSide);
+            Assert.Same(first.transform, first.FakeBgPanel.transform.parent);
             Assert.False(first.FakeBgPanel.activeSelf);
             Assert.True(second.FakeBgPanel.activeSelf);
             Assert.Equal(new[] { true }, shown);

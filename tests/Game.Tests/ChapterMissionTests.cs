@@ -32,24 +32,26 @@ namespace Game.Tests
         }
 
         [Fact]
-        public void AMissionIsSoftOrHardWhenTheHeroFallsShortOfItsRecommendations()
+        public void AMissionAsksForItsRoleAndTheBossMissionsForStatsAFreshHeroLacks()
         {
             BootDatabases();
             ChapterDBManager chapters = ChapterDBManager.Instance;
-            List<ChapterDBStructure.Recommendations> recommended = new List<ChapterDBStructure.Recommendations>
-            {
-                new ChapterDBStructure.Recommendations { conditionElement = CharDBManager.Stats.GUN_POWER, conditionValue = CharDBManager.Instance.getGunPower(0, 0) + 5 },
-                new ChapterDBStructure.Recommendations { conditionElement = CharDBManager.Stats.GUN_RANGE, conditionValue = CharDBManager.Instance.getGunRange(0, 0) + 5 },
-            };
-            chapters.firstChapterDB.GetComponent<ChapterDBInfo>().MissionTypes[0].missions[1].recommendations = recommended;
-            chapters.currentMission = 1;
-            MissionSelectionRequired required = RequiredPanel(recommended.Count);
+            CharDBManager.Instance.currentRole = (int)CharDBManager.Roles.COP;
+            MissionSelectionRequired required = RequiredPanel(2);
 
+            chapters.currentMissionIndex = chapters.GetMissionIndex(0, ChapterDBManager.MissionType.COP);
             required.UpdateRequiredSlot();
-            Assert.Equal(Condition.SOFT, required.CurrentRequiredResult);
+            Assert.Equal(Condition.NORMAL, required.CurrentRoleRequiredResult);
+            chapters.currentMissionIndex = chapters.GetMissionIndex(0, ChapterDBManager.MissionType.AGENT);
+            required.UpdateRequiredSlot();
+            Assert.Equal(Condition.HARD, required.CurrentRoleRequiredResult);
 
-            // A blocking shortfall is HARD, and the soft one after it doesn't lower it.
-            recommended[0].blockMission = true;
+            // Any role plays a boss mission; the first one's recommendation is soft, the second one's blocks.
+            chapters.currentMissionIndex = chapters.GetMissionIndex(0, ChapterDBManager.MissionType.BOSS);
+            required.UpdateRequiredSlot();
+            Assert.Equal(Condition.NORMAL, required.CurrentRoleRequiredResult);
+            Assert.Equal(Condition.SOFT, required.CurrentRequiredResult);
+            chapters.currentMission = 1;
             required.UpdateRequiredSlot();
             Assert.Equal(Condition.HARD, required.CurrentRequiredResult);
         }
@@ -103,7 +105,7 @@ namespace Game.Tests
             List<MissionSelectionRequired.StasIconImageContainer> stats = new List<MissionSelectionRequired.StasIconImageContainer>();
             foreach (CharDBManager.Stats s in System.Enum.GetValues(typeof(CharDBManager.Stats))) stats.Add(new MissionSelectionRequired.StasIconImageContainer { StatsType = s });
             Set(required, "_StasIconImageContainerList", stats);
-            Set(required, "_RoleIconImageContainerList", new List<MissionSelectionRequired.RoleIconImageContainer> { new MissionSelectionRequired.RoleIconImageContainer { RoleType = CharDBManager.Roles.AGENT } });
+            Set(required, "_RoleIconImageContainerList", System.Enum.GetValues<CharDBManager.Roles>().Select(r => new MissionSelectionRequired.RoleIconImageContainer { RoleType = r }).ToList());
             panel.SetActive(true);
             return required;
         }

@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 namespace Game.Tests
 {
     /// <summary>Parts of the StartUp scene that the menu jobs need, filled as the scene would fill them.</summary>
@@ -11,13 +8,9 @@ namespace Game.Tests
         {
             Add<CurrencyManager>();
             Add<XPManager>();
-            ChapterDBManager chapters = Add<ChapterDBManager>();
-            GameObject chapter = new GameObject("Chapter1");
-            chapter.AddComponent<ChapterDBInfo>().MissionTypes = new List<ChapterDBStructure.MissionStructure>
-                { new ChapterDBStructure.MissionStructure { missionName = ChapterDBManager.MissionType.AGENT } };
-            chapters.allChaptersRef = new[] { chapter };
-            chapters.chaptersPlayed = new List<ChapterDBManager.ChaptersUnlockedStructrue> { new ChapterDBManager.ChaptersUnlockedStructrue
-                { missionsTypesPlayed = new List<ChapterDBManager.ChaptersUnlockedSubCategory> { new ChapterDBManager.ChaptersUnlockedSubCategory { maxMissionsPlayed = 2 } } } };
+            ChapterDBManager chapters = FromStart<ChapterDBManager>();
+            chapters.loadSingleChapter();
+            chapters.chaptersPlayed[0].missionsTypesPlayed[chapters.GetMissionIndex(0, ChapterDBManager.MissionType.AGENT)].maxMissionsPlayed = 2;
             Add<SaveDBManager>();
             Add<CommonAnalyticAdapter>();
             Add<TimerManager>();

@@ -6,9 +6,11 @@
 //     where each child is described alike and each listed component (by its type's full name,
 //     e.g. "UnityEngine.UI.Text") is added and its fields are read in this same form; an object
 //     described for a field of a prefab's component is a child of that prefab, as in a prefab file;
-//   - a component type (Text, Button, a game script...): a prefab described the same way; the
-//     field gets the prefab's component of the field's type, added when the description doesn't
-//     list it;
+//     "active": false (optional) makes the object inactive; or an object described before, by its
+//     path from the top (the scene object whose fields these are, or the prefab):
+//     {"path": "TabBar/None"}, {"path": ""} for the top itself;
+//   - a component type (Text, Button, a game script...): an object given the same way; the
+//     field gets its component of the field's type, added when the description doesn't list it;
 //   - any other engine asset type (AudioClip, Sprite, Texture2D, AudioMixer...): a name, "Shot",
 //     which makes a blank placeholder asset of that type and name ({"name": "Shot"} reads alike);
 //   - a list or array: a JSON array of its items, each read by these rules;
@@ -20,6 +22,12 @@
 // [Serializable]-class type is never null, nor is an item of such a list or array: a new
 // component and each class value made here get "", an empty list or array, or a blank class
 // value wherever nothing else is set.
+// A scene object's fields may start with "children": [...], described as above, which are live
+// children of it, as a scene file holds them: in its scene, awoken with it, and so are the objects
+// described for their components' fields. Everywhere else a described object is a prefab. An
+// object's children are made before its components' fields are read, so those fields can name
+// them by path. A UnityEvent (a Button's onClick) keeps the calls the inspector sets:
+// {"persistentCalls": [{"target": {"path": ""}, "method": "cbChangeState", "argument": {"path": "TabBar/States"}}]}.
 // The same prefab form is an asset entry of a bundle file (Scenes.cs).
 using System;
 using System.Collections;
@@ -43,37 +51,50 @@ namespace UnityEngine
             return asset.ValueKind == JsonValueKind.String ? asset.GetString() : asset.GetProperty("name").GetString();
         }
 
-        /// <summary>A prefab (in no scene, never awoken) with the described children, components and values; a part of <paramref name="parent"/> when given.</summary>
-        internal static GameObject Prefab(JsonElement asset, GameObject parent = null)
+        /// <summary>
+        /// A prefab (in no scene, never awoken) with the described children, components and values;
+        /// a part of <paramref name="parent"/> when given, live when that is (paths start at <paramref name="top"/>).
+        /// </summary>
+        internal static GameObject Prefab(JsonElement asset, GameObject parent = null, Transform top = null)
         {
-            GameObject go = GameObject.Prefab(Path.GetFileNameWithoutExtension(NameOf(asset)));
+            string name = Path.GetFileNameWithoutExtension(NameOf(asset));
+            GameObject go = parent != null && !parent.mIsAsset ? new GameObject(name) : GameObject.Prefab(name);
             if (parent != null) go.transform.SetParent(parent.transform, false);
-            if (asset.ValueKind == JsonValueKind.Object && asset.TryGetProperty("children", out JsonElement children))
-                foreach (JsonElement child in children.EnumerateArray()) Prefab(child, go);
-            if (asset.ValueKind == JsonValueKind.Object && asset.TryGetProperty("components", out JsonElement components))
-                foreach (JsonProperty c in components.EnumerateObject())
-                    Fill(go.AddComponent(TypeNamed(c.Name)), c.Value, go);
+            else top = go.transform;
+            if (asset.ValueKind != JsonValueKind.Object) return go;
+            if (asset.TryGetProperty("active", out JsonElement active)) go.SetActive(active.GetBoolean());
+            JsonProperty[] components = asset.TryGetProperty("components", out JsonElement c) ? c.EnumerateObject().ToArray() : new JsonProperty[0];
+            Component[] added = components.Select(x => go.AddComponent(TypeNamed(x.Name))).ToArray();
+            if (asset.TryGetProperty("children", out JsonElement children))
+                foreach (JsonElement child in children.EnumerateArray()) Prefab(child, go, top);
+            for (int i = 0; i < added.Length; i++) Fill(added[i], components[i].Value, go, top);
             return go;
         }
 
-        /// <summary>Fills the fields (or the stand-in's own properties) named; objects described for a prefab's fields are parts of that prefab.</summary>
-        internal static void Fill(object target, JsonElement fields, GameObject prefab = null)
+        /// <summary>Fills the fields (or the stand-in's own properties) named; objects described for a prefab's fields are parts of that prefab, a scene object's "children" live parts of it.</summary>
+        internal static void Fill(object target, JsonElement fields, GameObject prefab = null, Transform top = null)
         {
+            top = top ?? (target as Component)?.transform;
             foreach (JsonProperty p in fields.EnumerateObject())
             {
+                if (p.Name == "children" && target is Component scene)
+                {
+                    foreach (JsonElement child in p.Value.EnumerateArray()) Prefab(child, scene.gameObject, top);
+                    continue;
+                }
                 FieldInfo f = Fields(target.GetType()).FirstOrDefault(x => x.Name == p.Name || x.Name == "<" + p.Name + ">k__BackingField")
                     ?? throw new ArgumentException(target.GetType().Name + " has no field " + p.Name);
-                f.SetValue(target, Read(p.Value, f.FieldType, prefab));
+                f.SetValue(target, Read(p.Value, f.FieldType, prefab, top));
             }
         }
 
-        static object Read(JsonElement value, Type type, GameObject prefab)
+        static object Read(JsonElement value, Type type, GameObject prefab, Transform top)
         {
-            if (type == typeof(GameObject)) return Prefab(value, prefab);
-            if (typeof(Component).IsAssignableFrom(type))
+            if (type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type))
             {
-                GameObject go = Prefab(value, prefab);
-                return go.GetComponent(type) ?? go.AddComponent(type);
+                GameObject go = value.ValueKind == JsonValueKind.Object && value.TryGetProperty("path", out JsonElement path)
+                    ? (path.GetString() == "" ? top : top.Find(path.GetString())).gameObject : Prefab(value, prefab, top);
+                return type == typeof(GameObject) ? go : go.GetComponent(type) ?? go.AddComponent(type);
             }
             if (typeof(Object).IsAssignableFrom(type))
             {
@@ -84,14 +105,14 @@ namespace UnityEngine
             Type item = ItemType(type);
             if (item != null)
             {
-                object[] read = value.EnumerateArray().Select(v => Read(v, item, prefab)).ToArray();
+                object[] read = value.EnumerateArray().Select(v => Read(v, item, prefab, top)).ToArray();
                 Array items = Array.CreateInstance(item, read.Length);
                 Array.Copy(read, items, read.Length);
                 return type.IsArray ? items : Activator.CreateInstance(type, items);
             }
             if (!IsSerializableClass(type)) return value.Deserialize(type, sOptions);
             object o = New(type);
-            Fill(o, value, prefab);
+            Fill(o, value, prefab, top);
             return o;
         }
 

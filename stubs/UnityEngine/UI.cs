@@ -1,6 +1,6 @@
 // Stand-in for the Unity engine: the UI components (UnityEngine.UI), UnityEvent
 // (UnityEngine.Events) and the event system (UnityEngine.EventSystems). Nothing is drawn; a
-// button's onClick runs its listeners when invoked.
+// button's onClick runs its inspector-set calls, then its listeners, when invoked.
 using System.Collections.Generic;
 using UnityEngine.Events;
 
@@ -12,6 +12,17 @@ namespace UnityEngine.Events
     {
         internal readonly List<UnityAction> mListeners = new List<UnityAction>();
 
+        /// <summary>A call set in the inspector (Serialization.cs): the target's method by name, given the argument when there is one.</summary>
+        [System.Serializable]
+        internal class PersistentCall
+        {
+            public MonoBehaviour target;
+            public string method;
+            public GameObject argument;
+        }
+
+        [SerializeField] internal List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
         public void RemoveAllListeners() { mListeners.Clear(); }
     }
 
@@ -22,6 +33,7 @@ namespace UnityEngine.Events
 
         public void Invoke()
         {
+            foreach (PersistentCall c in persistentCalls) UnityStandIn.Engine.CallByName(c.target, c.method, c.argument);
             foreach (UnityAction a in mListeners.ToArray()) a();
         }
     }

@@ -1,3 +1,5 @@
+using System.IO;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -5,61 +7,60 @@ using Xunit;
 
 namespace Game.Tests
 {
-    /// <summary>The debug panel: DebugUtilityManager's tabs and the state page's readings.</summary>
+    /// <summary>The debug panel: DebugUtilityManager's window as the start holds it, its tabs and pages.</summary>
     public class DebugPanelTests : Scene
     {
-        static GameObject Tab(string name) { return new GameObject(name, typeof(Button)); }
+        /// <summary>Taps the window's button of that name as a user would.</summary>
+        static void Tap(DebugUtilityManager window, string button)
+        {
+            window.GetComponentsInChildren<Button>(true).Single(b => b.name == button).onClick.Invoke();
+            Engine.Frame();
+        }
+
+        static GameObject Page<T>(DebugUtilityManager window) where T : Component { return window.GetComponentsInChildren<T>(true).Single().gameObject; }
 
         [Fact]
-        public void TabsShowOnePageAtATime()
+        public void EachTabShowsItsOwnPage()
         {
-            DebugUtilityManager manager = Add<DebugUtilityManager>();
-            GameObject states = new GameObject("States page"), logger = new GameObject("Logger page");
-            Set(manager, "_StatesContentGO", states);
-            Set(manager, "_LoggerContentGO", logger);
-            Set(manager, "_CurrSelectedTabButton", Tab("None").GetComponent<Button>());
-            states.SetActive(false);
-            logger.SetActive(false);
-
-            GameObject statesTab = Tab(DebugUtilityManager.DebugState.STATES), loggerTab = Tab(DebugUtilityManager.DebugState.LOGGER);
-            manager.cbChangeState(statesTab);
-            Assert.True(states.activeSelf);
-            Assert.False(statesTab.GetComponent<Button>().interactable);
-
-            manager.cbChangeState(loggerTab);
-            Assert.False(states.activeSelf);
-            Assert.True(logger.activeSelf);
-            Assert.True(statesTab.GetComponent<Button>().interactable);
-
-            manager.cbChangeState(Tab(DebugUtilityManager.DebugState.NONE));
-            Assert.False(logger.activeSelf);
+            DebugUtilityManager window = FromStart<DebugUtilityManager>();
+            GameObject[] pages = { Page<StateContentManager>(window), Page<LogContentManager>(window), Page<TerminalContentManager>(window), Page<GameDataContentManager>(window) };
+            string[] tabs = { DebugUtilityManager.DebugState.STATES, DebugUtilityManager.DebugState.LOGGER, DebugUtilityManager.DebugState.TERMINAL, DebugUtilityManager.DebugState.GAME_DATA };
+            for (int i = 0; i < tabs.Length; i++)
+            {
+                Tap(window, tabs[i]);
+                Assert.Equal(pages.Select((p, n) => n == i), pages.Select(p => p.activeSelf));
+            }
+            Tap(window, DebugUtilityManager.DebugState.NONE);
+            Assert.DoesNotContain(pages, p => p.activeSelf);
+            Assert.Empty(Engine.Exceptions);
         }
 
         [Fact]
-        public void StatePageShowsMemoryAndRefreshesTheFrameRate()
+        public void StatesPageReadsTheFrameRateAndMemory()
         {
-            GameObject page = new GameObject("States page");
-            page.SetActive(false);
-            StateContentManager content = page.AddComponent<StateContentManager>();
-            Text fps = null, ram = null;
-            string[] fields = { "_FpsText", "_SystemMemoryText", "_GraphicsMemoryText", "_HeapText", "_UsedHeapText", "_TotalAlocatedMemorySizeText", "_TotalReservedMemorySizeText", "_TotalUnUsedReservedMemorySizeText" };
-            foreach (string field in fields)
-            {
-                Text text = new GameObject(field).AddComponent<Text>();
-                Set(content, field, text);
-                if (field == "_FpsText") fps = text;
-                if (field == "_SystemMemoryText") ram = text;
-            }
-            page.SetActive(true);
+            DebugUtilityManager window = FromStart<DebugUtilityManager>();
+            Tap(window, DebugUtilityManager.DebugState.STATES);
             Engine.Advance(0.5f);
 
-            Assert.Equal("FPS : " + Mathf.FloorToInt(1 / Engine.FrameTime), fps.text);
-            Assert.Equal("RAM Memory : " + SystemInfo.systemMemorySize, ram.text);
+            string[] read = Page<StateContentManager>(window).GetComponentsInChildren<Text>().Select(t => t.text).ToArray();
+            Assert.Contains("FPS : " + Mathf.FloorToInt(1 / Engine.FrameTime), read);
+            Assert.Contains("RAM Memory : " + SystemInfo.systemMemorySize, read);
+        }
 
-            page.SetActive(false);
-            fps.text = "";
-            Engine.Advance(0.5f);
-            Assert.Equal("", fps.text);
+        [Fact]
+        public void GameDataPageDeletesPrefsAndCache()
+        {
+            DebugUtilityManager window = FromStart<DebugUtilityManager>();
+            PlayerPrefs.SetInt("Key", 1);
+            // The bundle cache the engine keeps under persistentDataPath.
+            string cache = Path.Combine(DataPath, "BundleCache");
+            Directory.CreateDirectory(cache);
+            Tap(window, DebugUtilityManager.DebugState.GAME_DATA);
+
+            Tap(window, "DeletePrefs");
+            Tap(window, "DeleteCache");
+            Assert.False(PlayerPrefs.HasKey("Key"));
+            Assert.False(Directory.Exists(cache));
         }
     }
 }

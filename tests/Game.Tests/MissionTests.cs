@@ -110,6 +110,47 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        /// <summary>
+        /// A mission scene (its mission manager, particle locator, navigation handler, hero and an
+        /// enemy) over the StartUp managers, whose hero manager lends the hero the selected model;
+        /// the navigation handler stays off, as its Start places the hero on points this scene lacks.
+        /// </summary>
+        [Fact]
+        public void TheHeroTakesItsGunAndMeleeAndThrowsAPickedUpBottle()
+        {
+            Type[] managers = { typeof(SaveDBManager), typeof(CurrencyManager), typeof(XPManager), typeof(ChapterDBManager), typeof(CharDBManager), typeof(MissionDBManager),
+                typeof(GameHeroManager), typeof(SoundManager), typeof(CommonAnalyticAdapter), typeof(AchievementHandler), typeof(TimerManager) };
+            Engine.LoadObjects(() => { foreach (Type manager in managers) Program.AddSceneObject(manager); });
+            Add<MissionManager>().transform.SetParent(new GameObject("Level").transform);
+            Add<Locator>();
+            Add<DirectionalNavigationHandler>().enabled = false;
+            HeroScript hero = new GameObject("Hero", typeof(Animator), typeof(NavMeshAgent)).AddComponent<HeroScript>();
+            CrowdAI enemy = Character(CrowdAI.Role.Enemy);
+            Throwable bottle = new GameObject("Bottle", typeof(Rigidbody), typeof(BoxCollider)).AddComponent<Throwable>();
+            Engine.Frame();
+            hero.StartMissionInitialState(UiMissionDetail.MissionDetailState.End);
+            Engine.Frame();
+            PropsPositionData hand = GameHeroManager.Instance.CurrSelected.GetComponent<HeroIndividualData>().PropsParent.GetComponent<PropsPositionData>();
+
+            UmbrellaMenu.OnUmbrellaButtonClickedEvent(HeroScript.WeaponType.Gun, null);
+            Assert.True(hand.GunLoaction.ParentTransform.gameObject.activeInHierarchy);
+            Assert.Equal(1, hand.GunLoaction.ParentTransform.childCount);
+            UmbrellaMenu.OnUmbrellaButtonClickedEvent(HeroScript.WeaponType.Melee, null);
+            Assert.False(hand.GunLoaction.ParentTransform.gameObject.activeSelf);
+            Assert.Equal(1, hand.MeleeLocation.ParentTransform.childCount);
+
+            bottle.OnSelect();
+            UmbrellaMenu.OnUmbrellaButtonClickedEvent(HeroScript.WeaponType.Throwable, (int)Throwable.ThrowableType.Bottle);
+            Assert.Same(hand.PickablePropsPositionDataRef.ThrowablePropDict[Throwable.ThrowableType.Bottle].ParentTransform, bottle.transform.parent);
+            hero.RegisterHumanForThrowableAttack(enemy);
+            hero.cbThrowEventReceiver();
+            Assert.Null(bottle.transform.parent);
+            Assert.Equal(HeroScript.WeaponType.Melee, hero.CurrWeapon.Type);
+            Engine.Advance(2);
+            Assert.False(bottle.gameObject.activeSelf);
+            Assert.Empty(Engine.Exceptions);
+        }
+
         /// <summary>Takes the characters down as a scene unload would, so their handlers leave the static mission events.</summary>
         void IDisposable.Dispose()
         {

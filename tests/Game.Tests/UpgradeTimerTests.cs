@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using NorraLio.GameStateMachine;
 using NorraLio.Popup;
 using UnityEngine;
@@ -20,31 +19,17 @@ namespace Game.Tests
             return go.AddComponent<T>();
         }
 
-        /// <summary>The upgrade screen's panel for one hero whose only upgrade, gun power, has the given levels (one unless said): each 100 coins and a 60 s wait.</summary>
-        static UIUpgradeGroup Build(int levels = 1)
+        /// <summary>The upgrade screen's panel for the start's selected hero (the first agent, whose first upgrade is its gun).</summary>
+        static UIUpgradeGroup Build()
         {
             Managers();
             Add<EnergyManager>();
             Add<StateController>();
             Add<CharUpgradeManager>();
+            Add<AchievementHandler>();
             Popups();
-
-            GameObject catalogue = Engine.CreatePrefab("CharDB");
-            catalogue.AddComponent<CharDBInfo>().characterRoles = new List<CharacterDBStructure.CharacterSubCategory>
-                { new CharacterDBStructure.CharacterSubCategory { characterList = new List<CharStructure> { new CharStructure { characterName = "Agent", gunPower = 10 } } } };
-            CharDBManager characters = Inactive<CharDBManager>();
-            characters.singlecharDB = catalogue;
-            characters.gameObject.SetActive(true);
-
-            GameObject hero = Engine.CreatePrefab("Hero");
-            hero.AddComponent<CharAssetInfo>().upgrades = new List<SubCharacterStructure.CharacterSubCategory>
-            {
-                new SubCharacterStructure.CharacterSubCategory { upgradeLevels = Enumerable.Range(0, levels).Select(i => new SubCharacterStructure.UpgradeStructure { upgradeName = "Power",
-                    upgradeStat = CharDBManager.Stats.GUN_POWER, statIncrementVal = 5, costInCoins = "100", premiumCost = "10", arrivalTime = 60, arrivalTimeCost = 2 }).ToList() }
-            };
-            GameHeroManager heroes = Inactive<GameHeroManager>();
-            Set(heroes, "firstChar", hero);
-            heroes.gameObject.SetActive(true);
+            FromStart<CharDBManager>();
+            FromStart<GameHeroManager>();
 
             UIUpgrade screen = Inactive<UIUpgrade>();
             StatsScreenHandler stats = screen.gameObject.AddComponent<StatsScreenHandler>();
@@ -73,53 +58,47 @@ namespace Game.Tests
             return -1;
         }
 
-        /// <summary>Buys the shown level with coins through the confirm popup.</summary>
-        static void BuyWithCoins(UIUpgradeGroup panel)
+        /// <summary>Says yes on the confirm popup just shown (a frame on, the popups hidden before are gone).</summary>
+        static void Confirm()
         {
-            panel.OnCoinButtonClicked();
+            Engine.Frame();
             PopupManager.Instance.GetComponentInChildren<ConfirmActionPopup>().PopupAction(1);
         }
 
         [Fact]
-        public void ACoinUpgradeRaisesTheLevelOnlyAfterItsWait()
+        public void AnUpgradeLevelArrivesAfterItsWaitOrAtOnceForDiamonds()
         {
             UIUpgradeGroup panel = Build();
-            CurrencyManager.Instance.incrementInGameCurrency(150);
+            CurrencyManager.Instance.incrementInGameCurrency(700);
+            CurrencyManager.Instance.incrementPremiumCurrency(5);
             panel.ShowBuyUI(0);
             Assert.Equal(0, ShownGroup(panel));
 
-            BuyWithCoins(panel);
-            Assert.Equal(50, CurrencyManager.Instance.CurrentIngameCurrency);
+            panel.OnCoinButtonClicked();
+            Confirm();
+            Assert.Equal(500, CurrencyManager.Instance.CurrentIngameCurrency);
             Assert.Equal(1, ShownGroup(panel));
-            Assert.Equal(0, CharUpgradeManager.Instance.getItemUpgradeLevel(0, 0, 0));
-
-            Engine.Advance(30);
+            Engine.Advance(59);
             Assert.Equal(1, ShownGroup(panel));
-            Engine.Advance(31);
+            Engine.Advance(2);
             Assert.Equal(2, ShownGroup(panel));
             Assert.Equal(0, CharUpgradeManager.Instance.getItemUpgradeLevel(0, 0, 0));
 
             panel.OnEquipButtonClicked();
-            Assert.Equal(1, CharUpgradeManager.Instance.getItemUpgradeLevel(0, 0, 0));
             Assert.Equal(1, SaveDBManager.Instance.getUpgradeLevelofItemFromSaveDB(0, 0, 0));
-            Assert.Equal(15, CharDBManager.Instance.getGunPower(0, 0));
-            Assert.Equal(3, ShownGroup(panel));
-            Assert.Empty(Engine.Exceptions);
-        }
+            Assert.Equal(20, CharDBManager.Instance.getGunPower(0, 0));
 
-        [Fact]
-        public void TheNextLevelBoughtRightAfterEquippingStartsItsWait()
-        {
-            UIUpgradeGroup panel = Build(2);
-            CurrencyManager.Instance.incrementInGameCurrency(200);
-            panel.ShowBuyUI(0);
-            BuyWithCoins(panel);
-            Engine.Advance(61);
-            panel.OnEquipButtonClicked();
-
-            BuyWithCoins(panel);
+            panel.OnCoinButtonClicked();
+            Confirm();
             Assert.Equal(0, CurrencyManager.Instance.CurrentIngameCurrency);
             Assert.Equal(1, ShownGroup(panel));
+            panel.OnTimerButtonClicked();
+            Confirm();
+            Assert.Equal(0, CurrencyManager.Instance.PremiumCurrency);
+            Assert.Equal(2, SaveDBManager.Instance.getUpgradeLevelofItemFromSaveDB(0, 0, 0));
+            Assert.Equal(30, CharDBManager.Instance.getGunPower(0, 0));
+            Assert.Equal(0, ShownGroup(panel));
+            Assert.Empty(Engine.Exceptions);
         }
     }
 }

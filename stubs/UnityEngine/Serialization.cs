@@ -6,8 +6,9 @@
 //     where each child is described alike and each listed component (by its type's full name,
 //     e.g. "UnityEngine.UI.Text") is added and its fields are read in this same form; an object
 //     described for a field of a prefab's component is a child of that prefab, as in a prefab file;
-//     "active": false (optional) makes the object inactive; or an object described before, by its
-//     path from the top (the scene object whose fields these are, or the prefab):
+//     "active": false (optional) makes the object inactive, "asset": true a prefab of its own
+//     (another prefab that this one's fields name, not a part of it); or an object described
+//     before, by its path from the top (the scene object whose fields these are, or the prefab):
 //     {"path": "TabBar/None"}, {"path": ""} for the top itself;
 //   - a component type (Text, Button, a game script...): an object given the same way; the
 //     field gets its component of the field's type, added when the description doesn't list it;
@@ -58,6 +59,7 @@ namespace UnityEngine
         internal static GameObject Prefab(JsonElement asset, GameObject parent = null, Transform top = null)
         {
             string name = Path.GetFileNameWithoutExtension(NameOf(asset));
+            if (asset.ValueKind == JsonValueKind.Object && asset.TryGetProperty("asset", out JsonElement own) && own.GetBoolean()) parent = null;
             GameObject go = parent != null && !parent.mIsAsset ? new GameObject(name) : GameObject.Prefab(name);
             if (parent != null) go.transform.SetParent(parent.transform, false);
             else top = go.transform;

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using NorraLio.Popup;
-using UnityEngine;
 using UnityStandIn;
 using Xunit;
 

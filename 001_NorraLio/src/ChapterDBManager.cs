@@ -364,6 +364,7 @@ public class ChapterDBManager : MonoBehaviour {
 	
 	public void populateMissionIndexes(int chapter)
 	{
+		missionDict = new Dictionary<MissionType, int>();
 		for(int i = 0; i < getNoOfMissionTypesinChapter(chapter); i++)
 		{
 			missionDict.Add(getMissionNameInAMissionCategory(chapter,i), i);
@@ -394,7 +395,7 @@ public class ChapterDBManager : MonoBehaviour {
 		chapterInfoObjsDownloaded++;
 		allChaptersRef[i] = proc.GetGameObjectFromAsset();
 		UnlockLevels(i);
-		if(chapterInfoObjsDownloaded == MissionDBManager.Instance.getNoOfChapters()-1)
+		if(chapterInfoObjsDownloaded == MissionDBManager.Instance.getNoOfChapters()-2)
 		{
 			loadDailyMissionIndex(); // for each chapter a random daily mission is picked.
 			chapterInfoObjsDownloaded = 0;
@@ -539,10 +540,15 @@ public class ChapterDBManager : MonoBehaviour {
 	         {
 	                 yield return null;
 	         }
-	         if(missionDownloadCount[missionIndex] < maxMissions-1)
+	         missionDownloadCount[missionIndex]++;
+	         if(missionDownloadCount[missionIndex] < maxMissions)
 	         {
-	         	missionDownloadCount[missionIndex]++;
 				loadMissionBundles(chapterNo, missionIndex);         	
+	         }
+	         else if(isReadyTostartNextChapterDownload(chapterNo) && chaptersDownloaded < MissionDBManager.Instance.getNoOfChapters()-1)
+	         {
+	         	chaptersDownloaded++;
+	         	startChapterSceneDownload(chaptersDownloaded);
 	         }
 	 }
 	 
@@ -553,6 +559,8 @@ public class ChapterDBManager : MonoBehaviour {
 		for(int i = 0; i < noOfMissionTypes; i++)
 		{
 			toatlNoOfMissions += missionDownloadCount[i];
+			if(getMissionNameInAMissionCategory(chapterNo,i) == MissionType.DAILY)
+				toatlNoOfMissions += getNoofMissionsInAMissionType(chapterNo, i) - 1;
 		}
 		if(toatlNoOfMissions == getTotalMissionsInAChapter(chapterNo))
 		{

@@ -101,10 +101,10 @@ public class Creator : MonoBehaviour
         _crowd.transform.localRotation = Quaternion.identity;
 
         // For efficiency
-        if(!isNavmesh)
+        if(isNavmesh)
         {
-            // When isNavmesh is set the agent stays disabled; otherwise it is turned back on once
-            // the body is in place.
+            // When isNavmesh is set the agent is turned back on once the body is in place;
+            // otherwise it stays disabled.
             _agent.enabled = true;
         }
     }

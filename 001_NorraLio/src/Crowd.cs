@@ -495,14 +495,18 @@ public class Crowd : MonoBehaviour
         // The body colour is always random, because there is no costume override for it.
         CrowdColors.Body bodyColor = bodyColors[Random.Range(0, bodyColors.Count)];
         CrowdColors.Torso torsoColor = GetTorsoColor(costumeConfig, bodyColor);
-        CrowdColors.Pant pantColor = GetPantColor(costumeConfig, torsoColor);
-        CrowdColors.Shoes shoeColor = GetShoeColor(costumeConfig, pantColor);
+        // A fixed costume colour that this body colour does not list is applied as given, and the
+        // following picks are drawn from a random entry instead.
+        CrowdColors.Torso torsoSource = torsoColor ?? bodyColor.torso[Random.Range(0, bodyColor.torso.Count)];
+        CrowdColors.Pant pantColor = GetPantColor(costumeConfig, torsoSource);
+        CrowdColors.Pant pantSource = pantColor ?? torsoSource.pants[Random.Range(0, torsoSource.pants.Count)];
+        CrowdColors.Shoes shoeColor = GetShoeColor(costumeConfig, pantSource);
 
         body.faceGo.GetComponent<Renderer>().material.color = bodyColor.go.GetComponent<ColorType>().Color;
         body.handGo.GetComponent<Renderer>().material.color = bodyColor.go.GetComponent<ColorType>().Color;
-        torso.go.GetComponent<Renderer>().material.color = torsoColor.go.GetComponent<ColorType>().Color;
-        pant.go.GetComponent<Renderer>().material.color = pantColor.go.GetComponent<ColorType>().Color;
-        shoes.shoeGo.GetComponent<Renderer>().material.color = shoeColor.go.GetComponent<ColorType>().Color;
+        torso.go.GetComponent<Renderer>().material.color = torsoColor != null ? torsoColor.go.GetComponent<ColorType>().Color : costumeConfig._TorsoColor;
+        pant.go.GetComponent<Renderer>().material.color = pantColor != null ? pantColor.go.GetComponent<ColorType>().Color : costumeConfig._PantColor;
+        shoes.shoeGo.GetComponent<Renderer>().material.color = shoeColor != null ? shoeColor.go.GetComponent<ColorType>().Color : costumeConfig._ShoeColor;
     }
 
     /// <summary>

@@ -368,6 +368,8 @@ public class CrowdAI : Human
 
             MissionManagerRef.GotKilled(transform.parent.gameObject, GetComponentInChildren<HolderInstance>(), true, false,HeroScript.WeaponType.Melee);
 
+            IsDead = true;
+
             Agent.speed = 0.0f;
             HideMeleeIcon();
 
@@ -398,9 +400,9 @@ public class CrowdAI : Human
 
             MissionManagerRef.MissionOver();
         }
-        // On a loss this repeats the game-over steps for female characters, so the event and
-        // MissionOver run a second time.
-        if (Hero.MeleeResult == false && Gender == CostumeConfig.Genders.Female)
+        // On a loss for female characters, the game-over steps run here only if the game is not
+        // already over.
+        if (Hero.MeleeResult == false && Gender == CostumeConfig.Genders.Female && !MissionManagerRef.GameOver)
         {
             MissionManagerRef.GameOver = true;
 

@@ -201,7 +201,7 @@ public class EnemyAI : Human
     public override void BulletReached()
     {
         animator.speed = 0.3f;
-        animator.SetTrigger(EnemyAI.States.Death.StateHash);
+        SetState(EnemyAI.States.Death);
     }
 
     public override void ReceivedKnifeAttack(bool hero_, float damage_)

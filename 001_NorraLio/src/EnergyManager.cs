@@ -187,8 +187,8 @@ public class EnergyManager : MonoBehaviour
         Debug.Log(getLastSavedEnergy() + "  " + lastSavedTimeStamp + " diff " + difference + " " + ((difference) / energyIncrementTimeInterval));
 
         int diffValue = TimerManager.Instance.getCheatRefTimestamp();
-        // A clock set back makes difference negative; if it stays negative, the division below
-        // removes energy once it reaches -300.
+        // A clock set back makes difference negative; if it stays negative, no energy is added
+        // below.
         if (difference < 0)
         {
             if (diffValue < 0)
@@ -210,7 +210,7 @@ public class EnergyManager : MonoBehaviour
 
         // Whole steps only: 1000 seconds away gives 1000 / 300 = 3 added to the saved value,
         // capped at maxEnergy.
-        int energyAddition = (difference) / energyIncrementTimeInterval;
+        int energyAddition = Mathf.Max(0, (difference) / energyIncrementTimeInterval);
         int lastEnergy = getLastSavedEnergy();
         CurrentEnergy = lastEnergy;
         CurrentEnergy += energyAddition;

@@ -42,6 +42,12 @@ namespace Game.Tests
 
             energy.startEnergyTimer();
             Assert.InRange(energy.referenceTimeStamp1 - energy.referenceTimeStamp, 119, 121);
+
+            // Energy saved ten minutes ahead of the clock is neither added to nor taken from.
+            energy.decrementEnenrgy(5);
+            SavedData.StoreData(SavedData.INT_PREF.PREF_ENERGY_TIMESTAMP, TimerManager.Instance.getCurrentTimestamp() + 600);
+            energy.setAccummulatedEnergy();
+            Assert.Equal(5, energy.CurrentEnergy);
         }
 
         /// <summary>EnergyManager on TimerManager's clock with its refill timer started, as the main menu starts it.</summary>

@@ -155,9 +155,8 @@ public class FTUE1 : MonoBehaviour
 
     void CbOnUmbrellaButtonClicked(HeroScript.WeaponType weaponType_, System.Object subType_)
     {
-        // Nothing checks the counter here, so choosing the gun advances the tutorial whatever step
-        // is active.
-        if (weaponType_ == HeroScript.WeaponType.Gun)
+        // The counter check lets choosing the gun advance only step 1.
+        if (weaponType_ == HeroScript.WeaponType.Gun && mTutorialActionCounter == 1)
         {
             OnActionComplete();
         }

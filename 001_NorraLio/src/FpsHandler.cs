@@ -190,9 +190,9 @@ public class FpsHandler : MonoBehaviour
         InGameHudManager.OnEvent += new InGameHudManager.HudEventDelegate(cbHudEventReceiver);
         InGameHudManager.OnScopeValueChange += new InGameHudManager.ScopeValueChangeDelegate(cbScopeValueChangeReceiver);
         
-        if (mHud != null)
+        if (Hud != null)
         {
-            mHud.ActivateScopeSlider(true);
+            Hud.ActivateScopeSlider(true);
         }
         
         DirectionalNavigationHandler.OnLocationSelected += cbLocationSelected;

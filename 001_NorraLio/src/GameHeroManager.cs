@@ -62,8 +62,9 @@ public class GameHeroManager : MonoBehaviour
         // singleton insta for this mono script
         if (mInstance)
         {
-            // Destroys a duplicate, but the rest of Awake still runs on it for this frame.
+            // Destroys a duplicate and stops the rest of Awake from running on it.
             Destroy(gameObject);
+            return;
         }
         else
         {
@@ -319,6 +320,7 @@ public class GameHeroManager : MonoBehaviour
     private void OnDestroy()
     {
         // Clearing the static lets the getter find or accept a new instance later.
-        mInstance = null;
+        if (mInstance == this)
+            mInstance = null;
     }
 }

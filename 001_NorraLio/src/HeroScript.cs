@@ -612,7 +612,7 @@ public class HeroScript : MonoBehaviour
 								// arrives exactly at the end of a stride. Example: 3.0 units is
 								// 2.52 strides, which rounds to 3, giving 1.0 unit per stride.
 								float tempDistance = Vector3.Distance(transform.position, mAgent.destination)/1.19f;
-								float tempAnimater = (int)tempDistance+((tempDistance%1f)>0.5f? 1: 0);
+								float tempAnimater = Mathf.Max(1, (int)tempDistance+((tempDistance%1f)>0.5f? 1: 0));
 								float tempAnimaterSpeed = Vector3.Distance(transform.position, mAgent.destination)/tempAnimater;
 								mAnim.SetFloat(HeroAnimData.PARAM_SPEED, 1.10f);
 								mAgent.speed = (1.7647059f)*tempAnimaterSpeed;
@@ -1090,7 +1090,9 @@ public class HeroScript : MonoBehaviour
 					if(ChapterDBManager.Instance.IsTargetPracticePlay)
 					{
 						PlayShootSound();
-						mHit.collider.gameObject.GetComponentInParent<TargetPractice.TargetCutout>().PlayParticle(mHit.point);
+						TargetPractice.TargetCutout hitCutout = mHit.collider.gameObject.GetComponentInParent<TargetPractice.TargetCutout>();
+						if(hitCutout!=null)
+							hitCutout.PlayParticle(mHit.point);
 
 						if(mHit.collider.gameObject.tag == "Crowd"){ 
 						   if(mHit.collider.gameObject.name == TargetPractice.GameManager.BODY_COLLIDER_NAME){

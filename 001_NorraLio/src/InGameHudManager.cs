@@ -502,7 +502,9 @@ public class InGameHudManager : UIScreen
                 // only that crowd.
                 foreach (GameObject go in mMissionManagerRef.enemyCrowd)
                 {
-                    go.GetComponentInChildren<Human>().PresenceNormal();
+                    Human h = go.GetComponentInChildren<Human>();
+                    if (h != null)
+                        h.PresenceNormal();
                  }
 
                 EnablePowerButton(PowerUpType.TARGET);
@@ -1103,11 +1105,13 @@ public class InGameHudManager : UIScreen
             mTargetHintFlag = true;
             mTargetHintTimer = 0;
             EnablePowerButton(PowerUpType.TARGET, false);
-            // Highlighting is applied to every enemy, active or not, and cleared on the same list
-            // when the hint ends.
+            // Highlighting is applied to every enemy whose Human is found, and cleared on the same
+            // list when the hint ends.
             foreach (GameObject go in mMissionManagerRef.enemyCrowd)
             {
-                go.GetComponentInChildren<Human>().PresenceHighLight();
+                Human h = go.GetComponentInChildren<Human>();
+                if (h != null)
+                    h.PresenceHighLight();
             }
             powerUpUsedEvent("TARGET", SavedData.GetData(SavedData.INT_PREF.PREF_POWER_TARGET));
         }

@@ -58,9 +58,8 @@ public class KnifeAttack : State
     void LookAt(Transform source_, Transform target_)
     {
         var targetPos = target_.position - source_.position;
-        // Replaces y with the source's world height rather than zero, so the facing tilts unless
-        // the source stands at y 0.
-        targetPos.y = source_.position.y;
+        // Flattens the direction so the facing stays level.
+        targetPos.y = 0;
         targetPos = targetPos.normalized;
         var targetRot = Quaternion.LookRotation(targetPos);
 

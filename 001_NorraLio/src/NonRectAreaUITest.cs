@@ -30,7 +30,7 @@ public class NonRectAreaUITest : MonoBehaviour, ICanvasRaycastFilter {
 
         RectTransformUtility.ScreenPointToLocalPointInRectangle(mRectTransform, sp, eventCamera, out localPoint);
 
-        if (mPlyCollider2D.OverlapPoint(sp))
+        if (mPlyCollider2D.OverlapPoint(mRectTransform.TransformPoint(localPoint)))
         {
             return true;
         }

@@ -314,7 +314,7 @@ namespace NorraLio.AssetBundles
                         downloadedBytes_ += tmpbyte;
                         totalBytes_ += tmpTotalByte;
 
-                        progress_ += tmpProgress;
+                        progress_ += tmpProgress * tmpTotal;
                     }
                 }
             }

@@ -78,6 +78,15 @@ namespace UnityEngine.SceneManagement
             return true;
         }
 
+        /// <summary>Queued behind the loads already pending, as the engine runs scene operations in order.</summary>
+        public static AsyncOperation UnloadSceneAsync(Scene scene)
+        {
+            AsyncOperation op = new AsyncOperation();
+            op.mActivate = () => UnloadScene(scene.name);
+            sPending.Add(op);
+            return op;
+        }
+
         static void DestroyRoots(int handle)
         {
             foreach (GameObject go in Engine.AllGameObjects().Where(g => g.mScene.mHandle == handle && g.transform.parent == null))

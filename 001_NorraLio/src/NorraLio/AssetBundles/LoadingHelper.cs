@@ -25,16 +25,15 @@ namespace NorraLio.AssetBundles
             Scene activeScene = SceneManager.GetActiveScene();
             AsyncOperation[] asyncOps = new AsyncOperation[scenes_.Length];
 
-            // The active scene is unloaded before the new scenes start loading.
-            SceneManager.UnloadScene(activeScene.name);
-
             for (int i = 0; i < scenes_.Length; i++)
             {
                 asyncOps[i] = SceneManager.LoadSceneAsync(scenes_[i], LoadSceneMode.Additive);
-                // The scenes load but are held back from activation; the operations are not
-                // returned, so nothing here lets them finish.
-                asyncOps[i].allowSceneActivation = false;
+                // The scenes load and activate as soon as they are ready.
+                asyncOps[i].allowSceneActivation = true;
             }
+
+            // The active scene is unloaded after the new scenes have been queued for loading.
+            SceneManager.UnloadSceneAsync(activeScene);
         }
     }
 }

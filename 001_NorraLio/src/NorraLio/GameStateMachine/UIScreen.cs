@@ -93,7 +93,7 @@ namespace NorraLio.GameStateMachine
 			{
 				// Back is offered to the popup stack first; the screen handles it only if no popup
 				// consumed it and the screen is interactable.
-				if (PopupManager.Instance.HandleBackButton () == false && mCanvasGroup.interactable)
+				if ((PopupManager.Instance == null || PopupManager.Instance.HandleBackButton () == false) && mCanvasGroup.interactable)
 					HandleBackButton ();
 			}
 		}

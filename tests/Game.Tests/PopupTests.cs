@@ -17,7 +17,8 @@ namespace Game.Tests
             List<bool> shown = new List<bool>();
             popups.PopupShowEvent += shown.Add;
 
-            Popup first = popups.ShowPopup("PfPopupQuit", result => { }, true);
+            List<int> firstResults = new List<int>();
+            Popup first = popups.ShowPopup("PfPopupQuit", firstResults.Add, true);
             Popup second = popups.ShowPopup("PfNointernet", result => { });
             Assert.Null(popups.ShowPopup("PfMissing", result => { }));
 
@@ -32,6 +33,9 @@ namespace Game.Tests
             Engine.Frame();
             Assert.True(second == null);
             Assert.True(first.FakeBgPanel.activeSelf);
+            // Back now acts on the popup left on top.
+            Assert.True(popups.HandleBackButton());
+            Assert.Equal(new[] { -1 }, firstResults);
             popups.HidePopup();
             Engine.Frame();
             Assert.True(first == null);

@@ -159,10 +159,10 @@ namespace NorraLio.Popup
 
         public bool HandleBackButton()
         {
-            // Back acts on currentPopup, which is the popup most recently shown.
-            if (PopupInstances.Count > 0 && currentPopup.CanDismmisFromOutSide)
+            // Back acts on the popup at the top of the stack.
+            if (PopupInstances.Count > 0 && PopupInstances.Peek().CanDismmisFromOutSide)
             {
-                currentPopup.Result(-1);
+                PopupInstances.Peek().Result(-1);
                 return true;
             }
             return false;

@@ -123,9 +123,8 @@ public class PetrolShoot : Movement {
     private void LookAt(Transform source_, Transform target_)
     {
         Vector3 targetDir = (target_.position - source_.position);
-        // Sets y to the source's own height rather than zeroing it, so the look direction keeps a
-        // vertical part unless the source stands at y = 0.
-        targetDir.y = source_.position.y;
+        // Zeroes y so the look direction stays horizontal.
+        targetDir.y = 0f;
         targetDir = targetDir.normalized;
 
         Quaternion lookRot = Quaternion.LookRotation(targetDir);

@@ -128,11 +128,15 @@ public class PokktAdapter : MonoBehaviour
 	#region Callbacks
 	private void OnAdAvailability(AdConfig adConfig, bool isAvailable)
 	{
-		// Only rewarded configs trigger a show. The request flag is cleared after showing so the
-		// next Show* call can go through. While it stays true, every Show* method does nothing.
-		if (_rewardedAdShowRequested == true && adConfig.IsRewarded == true)
+		// Only an available rewarded config for the requested screen triggers a show. The request
+		// flag is cleared once that screen reports so the next Show* call can go through. While it
+		// stays true, every Show* method does nothing.
+		if (_rewardedAdShowRequested == true && adConfig.IsRewarded == true && adConfig.ScreenName == _rewardedAdScreenName)
 		{
-			PokktManager.ShowAd(adConfig);
+			if (isAvailable)
+			{
+				PokktManager.ShowAd(adConfig);
+			}
 			_rewardedAdShowRequested = false;
 		}
 
@@ -432,21 +436,10 @@ public class PokktAdapter : MonoBehaviour
             {
                 return;
             }
-            // Each verified attempt that reaches here adds another handler to the init event. A
+            // The init handler is removed before it is added, so only one stays attached. A
             // failed init then retries through InitRetry.
-            PokktManager.Dispatcher.PokktInitialisedEvent += (bool isReady) =>
-            {
-                IsPokktinitialized = isReady;
-
-                if (isReady)
-                {
-                    CacheRewardedAd();
-                }
-                else
-                {
-                    StartCoroutine(InitRetry());
-                }
-            };
+            PokktManager.Dispatcher.PokktInitialisedEvent -= OnPokktInitialised;
+            PokktManager.Dispatcher.PokktInitialisedEvent += OnPokktInitialised;
             PokktManager.InitPokkt(Config);
         }
         else
@@ -454,6 +447,19 @@ public class PokktAdapter : MonoBehaviour
             StartCoroutine(InitRetry());
         }
     }
+	private void OnPokktInitialised(bool isReady)
+	{
+		IsPokktinitialized = isReady;
+
+		if (isReady)
+		{
+			CacheRewardedAd();
+		}
+		else
+		{
+			StartCoroutine(InitRetry());
+		}
+	}
 	/// <summary>
 	/// Init Retry .. will call Init PokktManager with Config after 3 seconds
 	/// </summary>
@@ -511,6 +517,7 @@ public class PokktAdapter : MonoBehaviour
 
 	#region Show Ad
 	bool _rewardedAdShowRequested;
+	string _rewardedAdScreenName;
 
 	/// <summary>
 	/// Try to show a Rewarded ad.
@@ -526,6 +533,7 @@ public class PokktAdapter : MonoBehaviour
                 _rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen2");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -546,6 +554,7 @@ public class PokktAdapter : MonoBehaviour
 				_rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen4");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -566,6 +575,7 @@ public class PokktAdapter : MonoBehaviour
 				_rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen1");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -586,6 +596,7 @@ public class PokktAdapter : MonoBehaviour
 				_rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen5");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -605,6 +616,7 @@ public class PokktAdapter : MonoBehaviour
 				_rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen6");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -624,6 +636,7 @@ public class PokktAdapter : MonoBehaviour
 				_rewardedAdShowRequested = true;
 				Debug.Log("checking for any available rewarded-ad...");
 				AdConfig adConfig = GetAdConfigForScreen("DemoScreen3");
+				_rewardedAdScreenName = adConfig.ScreenName;
 				adConfig.IsRewarded = true;
 				PokktManager.CheckAdAvailability(adConfig);
 			}
@@ -643,6 +656,7 @@ public class PokktAdapter : MonoBehaviour
                 _rewardedAdShowRequested = true;
                 Debug.Log("checking for any available rewarded-ad...");
                 AdConfig adConfig = GetAdConfigForScreen("DemoScreen7");
+                _rewardedAdScreenName = adConfig.ScreenName;
                 adConfig.IsRewarded = true;
                 PokktManager.CheckAdAvailability(adConfig);
             }

@@ -64,7 +64,7 @@ public class PullOutGun : State {
     private void LookAt(Transform source_, Transform target_)
     {
         Vector3 targetDir = (target_.position - source_.position);
-        targetDir.y = source_.position.y;
+        targetDir.y = 0;
         targetDir = targetDir.normalized;
 
         Quaternion lookRot = Quaternion.LookRotation(targetDir);

@@ -188,8 +188,8 @@ public class SnapScrollrect : MonoBehaviour {
         if (mMoveTween != null && mMoveTween.IsPlaying())
             return;
 
-        float startPosx = Mathf.Abs(startPos.x);
-        float endPosx = Mathf.Abs(mScrollRectTransform.anchoredPosition.x);
+        float startPosx = -startPos.x;
+        float endPosx = -mScrollRectTransform.anchoredPosition.x;
 
         float dist_ = Mathf.Abs(endPosx - startPosx);
 
@@ -198,7 +198,7 @@ public class SnapScrollrect : MonoBehaviour {
         int dirOfMovement_;
 
         // A drag over 100 units moves one screen in the drag direction; shorter drags snap back.
-        // Sign of the absolute difference gives +1 when moving further right in content terms.
+        // Sign of the difference in negated offsets gives +1 when moving further right in content terms.
         if (dist_ > 100) {
             dirOfMovement_ = (int)Mathf.Sign(endPosx - startPosx);
             HandleScreenChange(dirOfMovement_);

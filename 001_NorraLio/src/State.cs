@@ -222,7 +222,7 @@ public class State : MonoBehaviour
             mGo.transform.parent = goBone.transform;
             mGo.transform.localPosition = tf.localPosition;
             mGo.transform.localEulerAngles = tf.localRotation;
-            hInstance.StartAnimation(mCrowdAIInstance.CrowdAnimator);
+            mGo.GetComponent<HolderInstance>().StartAnimation(mCrowdAIInstance.CrowdAnimator);
         }
         return mGo;
     }

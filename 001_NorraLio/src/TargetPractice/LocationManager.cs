@@ -109,7 +109,7 @@ namespace TargetPractice
         {
             int cnt = 0;
 
-            while (cnt < 50)
+            while (cnt < 50 && LocationPosList.Count > 0)
             {
                 cnt++;
                 int index = UnityEngine.Random.Range(0, LocationPosList.Count);
@@ -130,7 +130,7 @@ namespace TargetPractice
         /// <summary>
         /// Picks a random unlocked spot in a lane that is under its limit, plus num (1 or 2)
         /// adjacent free spots in the same lane. The left side is tried first, then the right. It
-        /// returns null after 100 failed tries.
+        /// returns null after 100 failed tries, or at once when the list is empty.
         /// </summary>
         public LocationDataContainer[] GetFreeLocationArray()
         {
@@ -138,7 +138,7 @@ namespace TargetPractice
             // Random.Range with int arguments excludes the upper bound, so num is 1 or 2 and the
             // result holds 2 or 3 spots.
             int num = UnityEngine.Random.Range(1, 3);
-            while (cnt < 100)
+            while (cnt < 100 && LocationPosList.Count > 0)
             {
                 cnt++;
                 int index = UnityEngine.Random.Range(0, LocationPosList.Count);

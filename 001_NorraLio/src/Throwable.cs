@@ -124,8 +124,11 @@ public class Throwable : Collectables
 			mIcon.transform.rotation = Quaternion.identity;
 		}
 
-		// Runs even when _Icon is null, in which case mIcon is null as well.
-		mIcon.SetActive (true);
+		// Skipped when no icon was created.
+		if (mIcon != null)
+		{
+			mIcon.SetActive (true);
+		}
 		canPick 				= true;
 	}
 
@@ -143,7 +146,10 @@ public class Throwable : Collectables
 		{
 			case  HeroScript.MeleeState.START:
 				{
-					mIcon.SetActive (false);
+					if (mIcon != null)
+					{
+						mIcon.SetActive (false);
+					}
 				}
 				break;
 
@@ -151,7 +157,7 @@ public class Throwable : Collectables
 				{
 					// The icon comes back after melee only when the game is still on and this item
 					// was already made pickable.
-					if (!MissionManagerRef.GameOver && canPick)
+					if (!MissionManagerRef.GameOver && canPick && mIcon != null)
 					{
 						mIcon.SetActive (true);
 					}

@@ -45,6 +45,7 @@ public class TweenCameraBreadth : MonoBehaviour
     float mStartDelayCnt = 0;
     bool mIsReverse = false;
     bool mPlay = false;
+    bool mSecondLeg = false;
 
     int currIndexX;
     int currIndexY;
@@ -106,6 +107,26 @@ public class TweenCameraBreadth : MonoBehaviour
                         // Disabling stops Update. With _PlayAutomatically, enabling the component
                         // again restarts the tween from the beginning.
                         enabled = false;
+                    }
+                }
+                break;
+            case ANIM_TYPE.TWICE:
+                {
+                    if ((!mIsReverse && mTimerCnt >= 1) || (mIsReverse && mTimerCnt <= 0))
+                    {
+                        if (!mSecondLeg)
+                        {
+                            mSecondLeg = true;
+                            mIsReverse = !mIsReverse;
+                        }
+                        else
+                        {
+                            if (OnAnimationFinished != null)
+                            {
+                                OnAnimationFinished();
+                            }
+                            enabled = false;
+                        }
                     }
                 }
                 break;
@@ -173,6 +194,7 @@ public class TweenCameraBreadth : MonoBehaviour
         mIsReverse = true;
         mTimerCnt = 1;
         mStartDelayCnt = 0;
+        mSecondLeg = false;
         enabled = true;
     }
 
@@ -184,6 +206,7 @@ public class TweenCameraBreadth : MonoBehaviour
         mTimerCnt = 0;
         mStartDelayCnt = 0;
         mIsReverse = false;
+        mSecondLeg = false;
         enabled = true;
 
         currIndexX = Random.Range(0, _AnimationDataX.Length);

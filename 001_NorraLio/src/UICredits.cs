@@ -29,9 +29,7 @@ public class UICredits : UIScreen {
 
 		// Scroll bounds are plus or minus half of width plus height; e.g. 800 by 2400 gives 1600.
 		diffHeight = (transCreditText.GetComponent<RectTransform>().sizeDelta.x + transCreditText.GetComponent<RectTransform>().sizeDelta.y) / 2;
-		// Speed is scaled once by the first frame's unscaled delta, so later frames move by that
-		// fixed amount regardless of frame time.
-		Speed *= Time.unscaledDeltaTime;
+		// Speed is in units per second and is scaled by each frame's unscaled delta in Update.
 		mAnimator = GetComponent<Animator>();
 		SetEnterAnimation();
 	}
@@ -96,7 +94,7 @@ public class UICredits : UIScreen {
 		{
 			if(transCreditText.GetComponent<RectTransform>().anchoredPosition.y <= diffHeight)
 			{
-				transCreditText.GetComponent<RectTransform>().anchoredPosition = new Vector2(transCreditText.GetComponent<RectTransform>().anchoredPosition.x,transCreditText.GetComponent<RectTransform>().anchoredPosition.y + Speed);
+				transCreditText.GetComponent<RectTransform>().anchoredPosition = new Vector2(transCreditText.GetComponent<RectTransform>().anchoredPosition.x,transCreditText.GetComponent<RectTransform>().anchoredPosition.y + Speed * Time.unscaledDeltaTime);
 			}
 			else
 			{

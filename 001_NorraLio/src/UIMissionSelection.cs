@@ -898,7 +898,7 @@ public class UIMissionSelection : UIScreen {
                     actionButtonRef.SetActive(true);
                     _MissionDownloadObject.SetActive(false);
                 }
-                else
+                else if (ChapterDBManager.Instance.currentChapter <= 1)
                 {
                     buttonState = ActionButtonState.ACTIVE;
                     actionButtonRef.SetActive(true);

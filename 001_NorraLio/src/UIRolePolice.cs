@@ -194,8 +194,8 @@ public class UIRolePolice : UIScreen
             }
             else
             {
-                mThreeDUIHandlerRef.setDownloadingCharacter(CharDBManager.Instance.currentRole, charRole);
-                StartCoroutine(CharDBManager.Instance.downloadCharacter(CharDBManager.Instance.currentRole, charRole));
+                mThreeDUIHandlerRef.setDownloadingCharacter(CharDBManager.Instance.mCurrentRoleSelectedTemp, charRole);
+                StartCoroutine(CharDBManager.Instance.downloadCharacter(CharDBManager.Instance.mCurrentRoleSelectedTemp, charRole));
                 updateBuyButtons(buttonCharacterClicked);
             }
         }
@@ -436,7 +436,7 @@ public class UIRolePolice : UIScreen
             || (CharDBManager.Instance.currentRole == 2 && CharDBManager.Instance.currentSubRole > 0) 
             || (CharDBManager.Instance.currentRole == 0 && CharDBManager.Instance.currentSubRole > 1))
         {
-            CharDBManager.Instance.downloadCharacter(CharDBManager.Instance.currentRole, CharDBManager.Instance.currentSubRole);
+            StartCoroutine(CharDBManager.Instance.downloadCharacter(CharDBManager.Instance.currentRole, CharDBManager.Instance.currentSubRole));
         }
         else
         {

@@ -399,7 +399,9 @@ public class UIUpgrade : UIScreen
 			ChapterDBManager.Instance.IsFromMissionSelction = false;
 		}
 		Destroy3DObject ();
-		HideBuyButtonUI ();
+		if (mUIUpgradeGropuRef != null) {
+			HideBuyButtonUI ();
+		}
 		StateController.Instance.CachedState = state_;
 
 		mAnimator.SetTrigger(_ExitAnimationType.ToString());
@@ -569,7 +571,7 @@ public class UIUpgrade : UIScreen
 		// selection is kept.
 		if(paused)
 		{
-			if (!ChapterDBManager.Instance.ISFTUE ()) {
+			if (!ChapterDBManager.Instance.ISFTUE () && mUIUpgradeGropuRef != null && mStatScreenHandlerRef != null) {
 				mCurrSelectedButtonIndex = -1;
 				HandleColor (-1);
 				HandleUpgradeStat (-1);

@@ -350,12 +350,12 @@ public class UmbrellaMenu : MonoBehaviour
     }
 
     /// <summary>
-    /// Reads mCollectableSlotContainerList by the weapon-list index, so there must be at least as
-    /// many slots as collected items.
+    /// Reads mCollectableSlotContainerList by the weapon-list index; items beyond the slot count
+    /// are skipped.
     /// </summary>
     void UpdateWeaponButtonColor()
     {
-        for (int i = 0; i < mWeaponDataContainerList.Count; ++i)
+        for (int i = 0; i < mWeaponDataContainerList.Count && i < mCollectableSlotContainerList.Count; ++i)
         {
             if (IsWeaponAlreadySelected(mWeaponDataContainerList[i].WeaponTypeComponent, mWeaponDataContainerList[i].SubTypeObject))
             {

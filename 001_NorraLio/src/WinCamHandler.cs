@@ -162,12 +162,12 @@ public class WinCamHandler : MonoBehaviour
                 for (int i = 0; i < Input.touchCount; i++)
                 {
                     //ignore if dragging from front element
-                    if (IsPointerOverGameObject(i))
+                    if (IsPointerOverGameObject(Input.touches[i].fingerId))
                         continue;
 
-                    // Holds the index into Input.touches, not Touch.fingerId, so the tracked
-                    // finger can change if an earlier touch ends.
-                    mCurrentCrossHairMovmentFingerId = i;
+                    // Holds Touch.fingerId, so the tracked finger stays the same if an
+                    // earlier touch ends.
+                    mCurrentCrossHairMovmentFingerId = Input.touches[i].fingerId;
                     if (Input.touches[i].phase == TouchPhase.Began)
                         mAiming = true;
 
@@ -176,12 +176,20 @@ public class WinCamHandler : MonoBehaviour
             }
             if (mAiming)
             {
-                //if passed through by aiming true, take the delta and assign to acceleration as the draging
-                mDragSpeedVector = Input.touches[mCurrentCrossHairMovmentFingerId].deltaPosition;
+                int touchIndex = GetTouchIndex(mCurrentCrossHairMovmentFingerId);
+                if (touchIndex < 0)
+                {
+                    mAiming = false;
+                }
+                else
+                {
+                    //if passed through by aiming true, take the delta and assign to acceleration as the draging
+                    mDragSpeedVector = Input.touches[touchIndex].deltaPosition;
+                }
             }
 
             //if touch released, set aiming to false and reset value.
-            if (mAiming && Input.touches[mCurrentCrossHairMovmentFingerId].phase == TouchPhase.Ended)
+            if (mAiming && Input.touches[GetTouchIndex(mCurrentCrossHairMovmentFingerId)].phase == TouchPhase.Ended)
             {
                 mAiming = false;
                 mDragSpeedVector.x = 0f;
@@ -213,6 +221,16 @@ public class WinCamHandler : MonoBehaviour
         mPosTemp = mRotTemp * mCurrCamSetting.CamPosFromTarget + mModifiedTargetPos;
         transform.position = mPosTemp;//setting position around the axis of the target with POINTING TO IT
 
+    }
+
+    private int GetTouchIndex(int fingerId_)
+    {
+        for (int i = 0; i < Input.touchCount; i++)
+        {
+            if (Input.touches[i].fingerId == fingerId_)
+                return i;
+        }
+        return -1;
     }
 
     private bool IsPointerOverGameObject(int fingerId)

@@ -43,9 +43,8 @@ public class GunAttack : State {
 
     void LookAt(Transform source_,Transform target_){
         Vector3 pos = target_.position - source_.position;
-        // Y is overwritten with the shooter's height rather than zeroed, so the facing direction
-        // gets a tilt based on that height.
-        pos.y = source_.position.y;
+        // Zeroes y so the facing stays level.
+        pos.y = 0;
         pos = pos.normalized;
         Quaternion rot = Quaternion.LookRotation(pos);
         source_.rotation = rot;

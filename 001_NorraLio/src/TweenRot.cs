@@ -54,6 +54,7 @@ public class TweenRot : MonoBehaviour
     float mStartDelayCnt = 0;
     bool mIsReverse = false;
     bool mPlay = false;
+    bool mSecondLeg = false;
 
     void OnEnable()
     {
@@ -114,6 +115,26 @@ public class TweenRot : MonoBehaviour
                     }
                 }
                 break;
+            case ANIM_TYPE.TWICE:
+                {
+                    if ((!mIsReverse && mTimerCnt >= 1) || (mIsReverse && mTimerCnt <= 0))
+                    {
+                        if (!mSecondLeg)
+                        {
+                            mSecondLeg = true;
+                            mIsReverse = !mIsReverse;
+                        }
+                        else
+                        {
+                            if (OnAnimationFinished != null)
+                            {
+                                OnAnimationFinished();
+                            }
+                            enabled = false;
+                        }
+                    }
+                }
+                break;
             case ANIM_TYPE.LOOP:
                 {
                     if (mTimerCnt >= 1)
@@ -162,6 +183,7 @@ public class TweenRot : MonoBehaviour
         mIsReverse = true;
         mTimerCnt = 1;
         mStartDelayCnt = 0;
+        mSecondLeg = false;
         enabled = true;
     }
 
@@ -172,6 +194,7 @@ public class TweenRot : MonoBehaviour
         mPlay = false;
         mTimerCnt = 0;
         mStartDelayCnt = 0;
+        mSecondLeg = false;
         mIsReverse = false;
         enabled = true;
     }

@@ -48,6 +48,7 @@ public class TweenFedUI : MonoBehaviour
     float mStartDelayCnt = 0;
     bool mIsReverse = false;
     bool mPlay = false;
+    bool mSecondLeg = false;
 
     CanvasGroup mCanvasGroup;
 
@@ -107,6 +108,25 @@ public class TweenFedUI : MonoBehaviour
                     }
                 }
                 break;
+            case ANIM_TYPE.TWICE:
+                {
+                    if ((!mIsReverse && mTimerCnt >= 1) || (mIsReverse && mTimerCnt <= 0))
+                    {
+                        if (!mSecondLeg)
+                        {
+                            mSecondLeg = true;
+                            mIsReverse = !mIsReverse;
+                        }
+                        else
+                        {
+                            if (OnAnimationFinished != null)
+                                OnAnimationFinished();
+
+                            this.enabled = false;
+                        }
+                    }
+                }
+                break;
             case ANIM_TYPE.LOOP:
                 {
                     if (mTimerCnt >= 1)
@@ -145,6 +165,7 @@ public class TweenFedUI : MonoBehaviour
         mIsReverse = true;
         mTimerCnt = 1;
         mStartDelayCnt = 0;
+        mSecondLeg = false;
         this.enabled = true;
     }
 
@@ -156,6 +177,7 @@ public class TweenFedUI : MonoBehaviour
         mPlay = false;
         mTimerCnt = 0;
         mStartDelayCnt = 0;
+        mSecondLeg = false;
         mIsReverse = false;
         this.enabled = true;
     }

@@ -174,9 +174,9 @@ public class WinCamHandler : MonoBehaviour
                     break;
                 }
             }
+            int touchIndex = GetTouchIndex(mCurrentCrossHairMovmentFingerId);
             if (mAiming)
             {
-                int touchIndex = GetTouchIndex(mCurrentCrossHairMovmentFingerId);
                 if (touchIndex < 0)
                 {
                     mAiming = false;
@@ -189,7 +189,7 @@ public class WinCamHandler : MonoBehaviour
             }
 
             //if touch released, set aiming to false and reset value.
-            if (mAiming && Input.touches[GetTouchIndex(mCurrentCrossHairMovmentFingerId)].phase == TouchPhase.Ended)
+            if (mAiming && Input.touches[touchIndex].phase == TouchPhase.Ended)
             {
                 mAiming = false;
                 mDragSpeedVector.x = 0f;

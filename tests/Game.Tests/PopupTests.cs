@@ -41,5 +41,30 @@ namespace Game.Tests
             Assert.True(first == null);
             Assert.Equal(new[] { true, false }, shown);
         }
+
+        [Fact]
+        public void TheReviewQuestionPopupAsksEachQuestionOnceOverItsShowingsThenClosesItself()
+        {
+            Popups();
+            FromStart<ReviewQuestionList>();
+            Engine.Frame();
+            PopupManager popups = PopupManager.Instance;
+            List<int> asked = new List<int>();
+            for (int i = 0; i < ReviewQuestionList.Instance.QuestionList.Count; i++)
+            {
+                QuestionPopup question = (QuestionPopup)popups.ShowPopup("PfQuestionPopup", result => { });
+                Engine.Frame();
+                asked.Add(question.random);
+                popups.HidePopup();
+                Engine.Frame();
+            }
+            asked.Sort();
+            Assert.Equal(new[] { 0, 1, 2 }, asked);
+
+            Popup last = popups.ShowPopup("PfQuestionPopup", result => { });
+            Engine.Frame();
+            Engine.Frame();
+            Assert.True(last == null);
+        }
     }
 }

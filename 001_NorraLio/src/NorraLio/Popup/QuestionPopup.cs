@@ -102,9 +102,8 @@ namespace NorraLio.Popup
         }
         private void Start()
         {
-            // The stored list is cleared to null before it is read, so the null checks below
-            // always fail and QuestioNo keeps its serialized value.
-            SavedData.StoreData(SavedData.LOCAL_DISK_DATA.LOCAL_UNIQUE_QUESTION_LIST, null);
+            // The questions asked in earlier popups come from the saved list; with none saved yet
+            // QuestioNo keeps its serialized value.
             if (SavedData.GetData(SavedData.LOCAL_DISK_DATA.LOCAL_UNIQUE_QUESTION_LIST) != null)
             {
                 QuestioNo = (List<int>)SavedData.GetData(SavedData.LOCAL_DISK_DATA.LOCAL_UNIQUE_QUESTION_LIST);

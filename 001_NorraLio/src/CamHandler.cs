@@ -606,8 +606,8 @@ public class CamHandler : MonoBehaviour {
 		} else if (HeroAnimData.IsInEntryState ()) {
 			mIsInAim = false;
 			mCamInitialized = false;
-			CopyCamConfigurationFromCurrentLoation (_SettingForEntry);
 			if (DirNavHandler != null) {
+				CopyCamConfigurationFromCurrentLoation (_SettingForEntry);
 				mTempTargetTransform = DirNavHandler.CurrPlayerLocation.transform;
 			} else {
 				mTempTargetTransform = mTargetTransform;

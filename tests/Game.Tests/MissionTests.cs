@@ -151,6 +151,23 @@ namespace Game.Tests
             Assert.Empty(Engine.Exceptions);
         }
 
+        [Fact]
+        public void TheCameraFollowsTheHeroIntoItsEntryInASceneWithoutANavigationHandler()
+        {
+            Add<HeroScript>().enabled = false;
+            CamHandler cam = new GameObject("Camera", typeof(Camera), typeof(TweenCameraBreadth), typeof(TweenRot)).AddComponent<CamHandler>();
+            Engine.Frame();
+            int state = HeroScript.sCurrState;
+            HeroScript.sCurrState = HeroAnimData.STATE_ENTRY_00;
+            try
+            {
+                cam.PlayerStateChanged();
+                Engine.Frame();
+            }
+            finally { HeroScript.sCurrState = state; }
+            Assert.Empty(Engine.Exceptions);
+        }
+
         /// <summary>Takes the characters down as a scene unload would, so their handlers leave the static mission events.</summary>
         void IDisposable.Dispose()
         {

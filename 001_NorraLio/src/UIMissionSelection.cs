@@ -1065,9 +1065,9 @@ public class UIMissionSelection : UIScreen {
         }
         DateTime currDatetime = TimerManager.Instance.getCurrentDateTime();
         string unixTimeStampString = SavedData.GetData(SavedData.STR_PREF.PREF_DAILY_MISSION);
-        // The value is parsed back from the DateTime.ToString() text written by
-        // SetDailyMissionTimer, so both steps rely on the same culture format.
-        DateTime prevDateTime = System.DateTime.Parse(unixTimeStampString);
+        // The value is parsed back from the text written by SetDailyMissionTimer, both in the
+        // invariant culture, so a change of device language or region doesn't alter it.
+        DateTime prevDateTime = System.DateTime.Parse(unixTimeStampString, System.Globalization.CultureInfo.InvariantCulture);
 
         // Only the calendar dates are compared, so playing at 23:59 makes the mission available
         // again at 00:00, not 24 hours later.
@@ -1095,7 +1095,7 @@ public class UIMissionSelection : UIScreen {
     private void SetDailyMissionTimer()
     {
         DateTime currDatetime = TimerManager.Instance.getCurrentDateTime();
-        SavedData.StoreData(SavedData.STR_PREF.PREF_DAILY_MISSION, currDatetime.ToString());
+        SavedData.StoreData(SavedData.STR_PREF.PREF_DAILY_MISSION, currDatetime.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     #region FTUE

@@ -1,5 +1,7 @@
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityStandIn;
@@ -85,6 +87,25 @@ namespace Game.Tests
             pager.LoadChapters(2);
             Assert.Equal(2, selection.mMissionChapterRefList.Count);
             Assert.All(selection.mMissionChapterRefList, c => Assert.Equal(MissionChapter.ChapterStatus.ACTIVE, c.CurrChapterStatus));
+        }
+
+        [Fact]
+        public void APlayedDailyMissionStaysPlayedForTheDayAfterTheDeviceRegionChanges()
+        {
+            Add<TimerManager>();
+            GameObject screenObject = new GameObject("UIMissionSelection");
+            screenObject.SetActive(false);
+            UIMissionSelection selection = screenObject.AddComponent<UIMissionSelection>();
+            Assert.True(selection.IsDailyMissionAvailable());
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("en-US");
+                typeof(UIMissionSelection).GetMethod("SetDailyMissionTimer", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(selection, null);
+                CultureInfo.CurrentCulture = new CultureInfo("th-TH");
+                Assert.False(selection.IsDailyMissionAvailable());
+            }
+            finally { CultureInfo.CurrentCulture = culture; }
         }
 
         /// <summary>The requirement panel as the mission selection screen holds it: one slot per recommendation.</summary>
